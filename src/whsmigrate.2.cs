@@ -7,7 +7,6 @@ using System.Net;
 using sysInfo = RemoteSysInformation.SysInfo;
 using System.ComponentModel;
 using System.Data;
-using WHS2WHS.Properties;
 
 namespace PlanForm
 {

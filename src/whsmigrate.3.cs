@@ -536,7 +536,7 @@ namespace PlanForm {
                             // Sizing runs impersonating credentials[2] with password
                             // credentials[3] and an empty domain. The using block disposes the
                             // impersonator once sizing returns or throws.
-                            using (SecureAccess.Impersonator imp = new SecureAccess.Impersonator(credentials[2], "", credentials[3])) {
+                            using (global::SecureAccess.Impersonator imp = new global::SecureAccess.Impersonator(credentials[2], "", credentials[3])) {
                                 DirectoryInfo dStream = (DirectoryInfo)((Object[])e.Argument)[1];
                                 e.Result = DirSize(dStream, worker);
                             }
