@@ -158,6 +158,8 @@ namespace PlanForm
         {
             ViewInventory viz = new ViewInventory();
             viz.ShowDialog();
+            // The dialog saved the inventory through its own settings object.
+            config.Reload();
         }
 
         #endregion

@@ -378,6 +378,7 @@ namespace PlanForm
             thisview.MouseDoubleClick -= thisview_MouseDoubleClick;
             thisview.MouseDoubleClick += new MouseEventHandler(thisview_MouseDoubleClick);
 
+            thisview.ColumnClick -= thisview_ColumnClick;
             thisview.ColumnClick += new ColumnClickEventHandler(thisview_ColumnClick);
 
             // Create an instance of a ListView column sorter and assign it

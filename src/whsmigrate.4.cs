@@ -692,7 +692,7 @@ namespace PlanForm
 				foundit.Visible = true;
 				SysInfo.LogicalDrive foundme = new SysInfo.LogicalDrive();
 				foundme = (SysInfo.LogicalDrive) foundit.Tag;
-				foundme.label.Name = "WHS 2011"; // default temp label
+				foundme.label.Text = "WHS 2011"; // default temp label
 				whsmigrate_SizeChanged(sender, e);	// this resets size of everything
 			}
 			else
