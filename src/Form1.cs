@@ -278,6 +278,7 @@ namespace PlanForm
             tvwColumnSorter = (ListViewColumnSorter)lv.ListViewItemSorter;
             
             // Perform the sort with these new sort options.
+            tvwColumnSorter.SortColumn = 0;
             tvwColumnSorter.Alpha = true;
             // With Smart off, the full path is compared, including the server or drive part.
             tvwColumnSorter.Smart = false;

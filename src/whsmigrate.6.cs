@@ -810,10 +810,10 @@ namespace PlanForm
             {
                 // Each print overwrites printthis.jpg beside the executable. The file is then
                 // opened with its default handler.
-                imageCapture.Save(Path.GetDirectoryName(Application.ExecutablePath) + @"\printthis.jpg");
+                imageCapture.Save(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "printthis.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                 Process p = new Process();
                 p.StartInfo.UseShellExecute = true;
-                p.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + @"\printthis.jpg";
+                p.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "printthis.jpg");
                 p.StartInfo.Verb = "open";
                 
                 p.Start();

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,6 +19,23 @@ namespace PlanForm.Tests
                 Assert.Equal("(D:) 931.51: Free(931.51)", label.Text);
                 Assert.False(Ui.Get<ListView>(form, "listView3").Visible);
             });
+        }
+
+        [Fact]
+        public void WithASavedPlanThatPlanIsReopened()
+        {
+            Ui.Run(form =>
+            {
+                MainWindowTests.AddEntry(form, Ui.Get<ListView>(form, "listView1"), "Music", "1.5");
+                // Typed after the entry was added, so only closing the window saves it.
+                Ui.Get<ComboBox>(form, "whsv1").Text = "oldserver";
+            });
+            Ui.Run(form =>
+            {
+                Assert.Equal("oldserver", Ui.Get<ComboBox>(form, "whsv1").Text);
+                ListViewItem item = Ui.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Single();
+                Assert.Equal(new[] { "Music", "1.5" }, new[] { item.SubItems[0].Text, item.SubItems[1].Text });
+            }, keep: true);
         }
     }
 }

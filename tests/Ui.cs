@@ -49,8 +49,10 @@ namespace PlanForm.Tests
             {
                 if (!keep)
                 {
+                    // Mono's Reset keeps the saved values, so every setting is set to its default.
                     Settings1 s = new Settings1();
-                    s.Reset();
+                    foreach (System.Configuration.SettingsProperty p in s.Properties)
+                        s[p.Name] = System.ComponentModel.TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
                     s.Save();
                 }
                 using (whsmigrate form = new whsmigrate())
