@@ -459,8 +459,8 @@ namespace PlanForm
 						int sizewidth;
 						thisview.SelectedItems[0].SubItems[0].Text = EU.newname.Text;
 						thisview.SelectedItems[0].SubItems[1].Text =  EU.newsize.Text;
-						newsize = Double.Parse("0" + EU.newsize.Text);
-						thisview.SelectedItems[0].Tag = 1024 * 1024 * 1024.0 * newsize;
+						if (double.TryParse("0" + EU.newsize.Text, out newsize))
+							thisview.SelectedItems[0].Tag = 1024 * 1024 * 1024.0 * newsize;
 						sizewidth = thisview.Columns[0].Width;
 						thisview.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent); // general autosize
 						if (sizewidth > thisview.Columns[0].Width)
@@ -472,7 +472,7 @@ namespace PlanForm
 				}
 				else if (thisview.Name.ToLower() != "listview1")		// this disk view
 				{
-					Label thislabel = new Label();
+					Label thislabel = ((SysInfo.LogicalDrive)thisview.Tag).label;
 					thislabel.Tag = thisview; // pass this ListView in the Tag of the label
 					thislabel_MouseDoubleClick(thislabel, e);	// show edit disk size / label
 				}

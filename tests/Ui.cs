@@ -50,6 +50,8 @@ namespace PlanForm.Tests
                 if (!keep)
                 {
                     Settings1 s = new Settings1();
+                    // Mono's Reset resets only values already loaded, so load them first.
+                    s.xmlplan.ToString();
                     s.Reset();
                     s.Save();
                 }
