@@ -49,10 +49,10 @@ namespace PlanForm.Tests
             {
                 if (!keep)
                 {
-                    // Mono's Reset keeps the saved values, so every setting is set to its default.
                     Settings1 s = new Settings1();
-                    foreach (System.Configuration.SettingsProperty p in s.Properties)
-                        s[p.Name] = System.ComponentModel.TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
+                    // Mono's Reset resets only values already loaded, so load them first.
+                    s.xmlplan.ToString();
+                    s.Reset();
                     s.Save();
                 }
                 using (whsmigrate form = new whsmigrate())
