@@ -122,11 +122,11 @@ namespace PlanForm
                             // A false Tag on the first subitem marks the folder as not complete.
                             l.Items[index].SubItems[0].Tag = false;
 
-                            // Only a path that starts with "\\" plus the whs2011 name, in any
-                            // case, is rewritten back to the whsv1 host, and the rest of the path
-                            // is kept. With whs2011 "NEW" and whsv1 "OLD", "\\new\Music" becomes
-                            // "\\OLD\Music".
-                            if (l.Items[index].SubItems[0].Text.ToLower().IndexOf("\\\\" + whs2011.Text.ToLower()) == 0)
+                            // Only a path that starts with "\\" plus the whs2011 name plus "\", in
+                            // any case, is rewritten back to the whsv1 host, and the rest of the
+                            // path is kept. With whs2011 "NEW" and whsv1 "OLD", "\\new\Music"
+                            // becomes "\\OLD\Music".
+                            if (l.Items[index].SubItems[0].Text.ToLower().IndexOf("\\\\" + whs2011.Text.ToLower() + "\\") == 0)
                             {
                                 l.Items[index].SubItems[0].Text = "\\\\" + whsv1.Text + l.Items[index].SubItems[0].Text.Substring(("\\\\" + whs2011.Text).Length);
                             }

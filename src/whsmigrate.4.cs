@@ -519,14 +519,10 @@ namespace PlanForm
 				{
 					try
 					{
-						// The image index is read before the item leaves the source view. Each
-						// item owns the image at its own ImageIndex, so the same slot is removed
-						// from both image lists. If any step throws, removedOk stays false and the
-						// item is not added to the target.
-						int index = dragItem.ImageIndex; // last index
+						// The dragged item's image slot stays in the source's image lists, so every
+						// other item keeps the slot at its own ImageIndex. If the remove throws,
+						// removedOk stays false and the item is not added to the target.
 						((ListView)this.Controls[draggedFrom]).Items.Remove(dragItem);
-						((ListView)this.Controls[draggedFrom]).LargeImageList.Images.RemoveAt(index);
-						((ListView)this.Controls[draggedFrom]).SmallImageList.Images.RemoveAt(index);
 						removedOk = true;
 					}
 					catch
@@ -546,15 +542,15 @@ namespace PlanForm
 						foreach (ListViewItem thisitem in thisview.Items)
 						{
 							// Dropping back on the folder list clears every "This" flag. A path
-							// whose prefix matches \\ plus the whs2011 name (case-insensitive)
-							// gets that prefix replaced by \\ plus the whsv1 name, so "\\new\docs"
-							// becomes "\\old\docs" when those boxes hold "new" and "old".
+							// that starts with \\ plus the whs2011 name plus \ (case-insensitive)
+							// gets \\ plus that name replaced by \\ plus the whsv1 name, so
+							// "\\new\docs" becomes "\\old\docs" when those boxes hold "new" and "old".
 							if (thisview.Name.ToLower() == "listview1") 	// clear focused "This" entries
 							{
 								thisview.LargeImageList.Images.Add(PlanForm.Properties.Resources.folder32);
 								thisview.SmallImageList.Images.Add(PlanForm.Properties.Resources.folder16);
 								thisitem.SubItems[0].Tag = false; // not "This" line
-								if (thisview.Items[index2].SubItems[0].Text.ToLower().IndexOf(@"\\" + whs2011.Text.ToLower()) == 0)
+								if (thisview.Items[index2].SubItems[0].Text.ToLower().IndexOf(@"\\" + whs2011.Text.ToLower() + @"\") == 0)
 								{
 									thisview.Items[index2].SubItems[0].Text = @"\\" + whsv1.Text + thisview.Items[index2].SubItems[0].Text.Substring((@"\\" + whs2011.Text).Length);
 								}

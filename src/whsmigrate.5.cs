@@ -378,6 +378,7 @@ namespace PlanForm {
                     }
                 } else {
                     errorlog.errorMsg("Input file is not a Migration Plan", LogMode.Both);
+                    mplan = null;
                 }
             }
         }
@@ -389,6 +390,8 @@ namespace PlanForm {
         void loadMigrationPlan(string xmlplan) {
             MigrationPlan mplan = new MigrationPlan();
             buildMigrationPlan(xmlplan, out mplan);
+            // A text that is not a plan leaves the current plan as it is.
+            if (mplan == null) return;
             // Keys are the disk name plus its index. The suffix keeps two disks with the same name
             // from colliding, since Add throws on a duplicate key, for example "D:0" and "D:1".
             // The sorted dictionary puts disks in key order.
@@ -400,8 +403,8 @@ namespace PlanForm {
             System.Collections.ICollection ckey = diskdictionary.Keys;
 
             if (mplan != null) {
-                // The saved mode is applied only in ProVersion. Otherwise the radio buttons stay
-                // as they are.
+                // The saved mode and copy command are applied only in ProVersion. Otherwise the
+                // radio buttons and the command stay as they are.
                 if (ProVersion) {
                     // Set the Migration Mode
                     switch (mplan.ModeOption) {
@@ -413,11 +416,17 @@ namespace PlanForm {
                         case 2:
                             radioButton2.Checked = true;
                             break;
+                        // Beyond Compare mode...
+                        case 3:
+                            radioButton4.Checked = true;
+                            break;
                         //Custom mode...
                         case 4:
                             radioButton3.Checked = true;
                             break;
                     }
+                    // The saved command replaces the default the mode's button has just set.
+                    copyscript.Text = mplan.CopyCmd;
                 }
 
                 whsv1.Text = mplan.sourceserver.Name;
@@ -602,7 +611,7 @@ namespace PlanForm {
             string xml;
             saveMigrationPlan(out xml);
             saveFileDialog1.DefaultExt = ".xml";
-            openFileDialog1.InitialDirectory = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
+            saveFileDialog1.InitialDirectory = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
             if (System.Windows.Forms.DialogResult.OK == saveFileDialog1.ShowDialog()) {
                 try {
                     // The file is written as UTF-16 (Encoding.Unicode).
@@ -734,6 +743,7 @@ namespace PlanForm {
             listView1.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 
             stop.Visible = false;
+            StopIT = false;
             progressBar1.Value = 100;
             whsmigrate_SizeChanged(sender, e);
         }

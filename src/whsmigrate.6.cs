@@ -886,10 +886,10 @@ namespace PlanForm
                             target.SmallImageList.Images[target.Items[index].ImageIndex] = PlanForm.Properties.Resources.check16;
 
                             target.Items[index].SubItems[0].Tag = (Object)true;
-                            // Rewrites a source path on the old server to the new server, ignoring
-                            // case. For example, with whsv1 "OLDSRV" and whs2011 "NEWSRV",
-                            // "\\oldsrv\Photos" becomes "\\NEWSRV\Photos".
-                            if (target.Items[index].SubItems[0].Text.ToLower().IndexOf(@"\\" + whsv1.Text.ToLower()) == 0)
+                            // Rewrites a source path on the old server (\\ plus its whole name plus
+                            // \) to the new server, ignoring case. For example, with whsv1 "OLDSRV"
+                            // and whs2011 "NEWSRV", "\\oldsrv\Photos" becomes "\\NEWSRV\Photos".
+                            if (target.Items[index].SubItems[0].Text.ToLower().IndexOf(@"\\" + whsv1.Text.ToLower() + @"\") == 0)
                             {
                                 target.Items[index].SubItems[0].Text = @"\\" + whs2011.Text + target.Items[index].SubItems[0].Text.Substring((@"\\" + whsv1.Text).Length);
                             }
