@@ -661,7 +661,7 @@ namespace PlanForm {
                 ListViewItem viewitem = new ListViewItem();
                 string[] strings = { "", "" };
                 viewitem.SubItems.AddRange(strings);
-                viewitem.SubItems[0].Text = ((System.IO.DirectoryInfo)args1[1]).FullName + folderlist[i].ToString();
+                viewitem.SubItems[0].Text = ((System.IO.DirectoryInfo)args1[1]).FullName + ((System.IO.DirectoryInfo)folderlist[i]).Name;
                 viewitem.SubItems[0].Tag = false;
                 // Size is unknown until measured. 0.0 is saved as size "0".
                 viewitem.Tag = 0.0;

@@ -50,6 +50,8 @@ namespace PlanForm.Tests
                 if (!keep)
                 {
                     Settings1 s = new Settings1();
+                    // Mono's Reset resets only the values already read, so they are read first.
+                    string read = s.xmlplan;
                     s.Reset();
                     s.Save();
                 }
