@@ -751,7 +751,7 @@ namespace PlanForm
             this.radioButton1.TabStop = true;
             this.radioButton1.Location = new System.Drawing.Point(8, 16);
             this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new System.Drawing.Size(100, 17);
+            this.radioButton1.Size = new System.Drawing.Size(80, 17);
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
             // radioButton2
@@ -759,9 +759,9 @@ namespace PlanForm
             this.radioButton2.AutoSize = true;
             this.radioButton2.Text = "RichCopy";
             this.radioButton2.UseVisualStyleBackColor = true;
-            this.radioButton2.Location = new System.Drawing.Point(8, 34);
+            this.radioButton2.Location = new System.Drawing.Point(90, 16);
             this.radioButton2.Name = "radioButton2";
-            this.radioButton2.Size = new System.Drawing.Size(100, 17);
+            this.radioButton2.Size = new System.Drawing.Size(80, 17);
             this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
             // radioButton3
@@ -769,9 +769,9 @@ namespace PlanForm
             this.radioButton3.AutoSize = true;
             this.radioButton3.Text = "Custom";
             this.radioButton3.UseVisualStyleBackColor = true;
-            this.radioButton3.Location = new System.Drawing.Point(8, 52);
+            this.radioButton3.Location = new System.Drawing.Point(8, 34);
             this.radioButton3.Name = "radioButton3";
-            this.radioButton3.Size = new System.Drawing.Size(100, 17);
+            this.radioButton3.Size = new System.Drawing.Size(80, 17);
             this.radioButton3.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
             // 
             // radioButton4
@@ -779,18 +779,18 @@ namespace PlanForm
             this.radioButton4.AutoSize = true;
             this.radioButton4.Text = "Beyond Compare";
             this.radioButton4.UseVisualStyleBackColor = true;
-            this.radioButton4.Location = new System.Drawing.Point(8, 70);
+            this.radioButton4.Location = new System.Drawing.Point(90, 34);
             this.radioButton4.Name = "radioButton4";
-            this.radioButton4.Size = new System.Drawing.Size(100, 17);
+            this.radioButton4.Size = new System.Drawing.Size(98, 17);
             this.radioButton4.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
             // 
             // tooltipspanel
             // 
             this.tooltipspanel.Controls.Add(this.ttOn);
             this.tooltipspanel.Controls.Add(this.ttOff);
-            this.tooltipspanel.Location = new System.Drawing.Point(112, 16);
+            this.tooltipspanel.Location = new System.Drawing.Point(8, 54);
             this.tooltipspanel.Name = "tooltipspanel";
-            this.tooltipspanel.Size = new System.Drawing.Size(72, 38);
+            this.tooltipspanel.Size = new System.Drawing.Size(80, 38);
             // 
             // ttOn
             // 
@@ -812,7 +812,7 @@ namespace PlanForm
             // 
             // copyscript
             // 
-            this.copyscript.Location = new System.Drawing.Point(8, 90);
+            this.copyscript.Location = new System.Drawing.Point(8, 96);
             this.copyscript.Name = "copyscript";
             this.copyscript.Size = new System.Drawing.Size(174, 20);
             // 
@@ -821,9 +821,9 @@ namespace PlanForm
             this.go.Text = "GO";
             this.go.UseVisualStyleBackColor = true;
             this.go.Visible = false;
-            this.go.Location = new System.Drawing.Point(8, 118);
+            this.go.Location = new System.Drawing.Point(8, 122);
             this.go.Name = "go";
-            this.go.Size = new System.Drawing.Size(50, 26);
+            this.go.Size = new System.Drawing.Size(50, 24);
             this.go.Click += new System.EventHandler(this.go_Click);
             // 
             // pictureBox1
@@ -831,9 +831,9 @@ namespace PlanForm
             this.pictureBox1.Image = PlanForm.Properties.Resources.whsplan;
             this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox1.TabStop = false;
-            this.pictureBox1.Location = new System.Drawing.Point(64, 114);
+            this.pictureBox1.Location = new System.Drawing.Point(64, 118);
             this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(118, 32);
+            this.pictureBox1.Size = new System.Drawing.Size(118, 30);
             this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
             // 
             // listView1
