@@ -239,14 +239,7 @@ namespace PlanForm.Tests
                     Ui.Set(form, "ProVersion", true);
                     foreach (string item in new[] { "setRichCopyLocation_Click", "setBeyondCompareLocationToolStripMenuItem_Click" })
                     {
-                        // Mono's file dialog is a CommonDialog.DialogForm: type the file name and press Open.
-                        Ui.Answer<Form>(f =>
-                        {
-                            const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-                            FileDialog d = (FileDialog)f.GetType().GetField("owner", Any).GetValue(f);
-                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = program;
-                            ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(d)).PerformClick();
-                        });
+                        Ui.AnswerFile(program);
                         Ui.Click(form, item);
                     }
                 });

@@ -150,8 +150,7 @@ namespace PlanForm.Tests
                 AddEntry(form, folders, @"\\OLD\Photos", "3");
                 Drag(form, AddEntry(form, folders, @"\\OLD\Music", "12"), Ui.Get<ListView>(form, "listView2"));
                 SaveFileDialog dialog = Ui.Get<SaveFileDialog>(form, "saveFileDialog1");
-                dialog.FileName = file;
-                Ui.Answer<Form>(d => d.AcceptButton.PerformClick());
+                Ui.AnswerFile(file);
                 Ui.Click(form, "savePlanToolStripMenuItem_Click");
                 Assert.Equal(Path.GetDirectoryName(Application.ExecutablePath), dialog.InitialDirectory);
             });
@@ -259,8 +258,7 @@ namespace PlanForm.Tests
 
         private static void Load(whsmigrate form, string file)
         {
-            Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answer<Form>(d => d.AcceptButton.PerformClick());
+            Ui.AnswerFile(file);
             Ui.Click(form, "loadPlanToolStripMenuItem_Click");
         }
 

@@ -29,6 +29,7 @@ namespace PlanForm.Tests
 
         static Ui()
         {
+            if (Directory.Exists(tempRoot)) Directory.Delete(tempRoot, true);
             Thread t = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -83,7 +84,9 @@ namespace PlanForm.Tests
                 catch (Exception ex) { error = ex; }
                 finally { timer.Dispose(); done.Set(); }
             });
-            if (!done.Wait(TimeSpan.FromSeconds(60))) throw new TimeoutException("The UI thread did not finish.");
+            if (!done.Wait(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("The UI thread did not finish; open: " + string.Join(", ",
+                    Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + MessageText(f) + "'")));
             if (error != null) throw new AggregateException(error);
         }
 
@@ -93,8 +96,24 @@ namespace PlanForm.Tests
             answers.Add(f =>
             {
                 if (!(f is T)) return false;
-                fill((T)f);
+                // Posted, so a dialog that fill opens in turn is answered too.
+                f.BeginInvoke(new Action(() => fill((T)f)));
                 return true;
+            });
+        }
+
+        /// <summary>The next file dialog that opens chooses path.</summary>
+        internal static void AnswerFile(string path)
+        {
+            Answer<Form>(f =>
+            {
+                // Mono's file dialog is a form whose "owner" field is the FileDialog. A file or
+                // folder selected in its view would win over the typed name, so none is.
+                const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
+                FileDialog d = (FileDialog)f.GetType().GetField("owner", Any).GetValue(f);
+                ((ListView)typeof(FileDialog).GetField("mwfFileView", Any).GetValue(d)).SelectedItems.Clear();
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(d)).PerformClick();
             });
         }
 
@@ -110,10 +129,16 @@ namespace PlanForm.Tests
                 }
                 else if (f.GetType().Name == "MessageBoxForm")
                 {
-                    Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    Messages.Add(MessageText(f));
                     f.DialogResult = MessageAnswer;
                 }
             }
+        }
+
+        private static string MessageText(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text == null ? f.Text : (string)text.GetValue(f);
         }
 
         internal static object Call(object target, string method, params object[] args)
@@ -139,10 +164,13 @@ namespace PlanForm.Tests
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
         }
 
+        /// <summary>The run's temp folders; the next run removes them.</summary>
+        private static readonly string tempRoot = Path.Combine(Path.GetTempPath(), "planform-tests");
+
         /// <summary>A fresh folder under the temp folder.</summary>
         internal static string TempDir()
         {
-            string d = Path.Combine(Path.GetTempPath(), "planform-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string d = Path.Combine(tempRoot, Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(d);
             return d;
         }
