@@ -13,46 +13,28 @@ namespace PlanForm.Tests
     {
         private static readonly MouseEventArgs DoubleClick = new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0);
 
-        private static void Focus(whsmigrate form, ListView list)
-        {
-            form.Activate();
-            list.Focus();
-            Application.DoEvents();
-            Assert.True(list.Focused);
-        }
-
-        private static void AnswerEntry(string name, string size)
-        {
-            Ui.Answer<EntryUpdate>(d =>
-            {
-                d.newname.Text = name;
-                d.newsize.Text = size;
-                d.DialogResult = DialogResult.OK;
-            });
-        }
-
         [Fact]
         public void AddEditAndDeleteAnEntryInTheFocusedList()
         {
             Ui.Run(form =>
             {
                 ListView disk = Ui.Get<ListView>(form, "listView2");
-                Focus(form, disk);
-                AnswerEntry(@"\\old\Music", "1.5");
+                Ui.Focus(disk);
+                Ui.AnswerEntry(@"\\old\Music", "1.5");
                 Ui.Click(form, "addEntryToolStripMenuItem_Click");
                 Assert.Contains("<Folder name=\"\\\\old\\Music\" size=\"1610612736\" complete=\"False\"/>", new Settings1().xmlplan);
 
                 disk.Items[0].Selected = true;
-                Focus(form, disk);
-                AnswerEntry(@"\\old\Photos", "2");
+                Ui.Focus(disk);
+                Ui.AnswerEntry(@"\\old\Photos", "2");
                 Ui.Click(form, "editEntryToolStripMenuItem_Click");
                 Assert.Contains("<Folder name=\"\\\\old\\Photos\" size=\"2147483648\" complete=\"False\"/>", new Settings1().xmlplan);
 
-                AnswerEntry(@"\\old\Video", "3");
+                Ui.AnswerEntry(@"\\old\Video", "3");
                 Ui.Call(form, "thisview_MouseDown", disk, DoubleClick);
                 Assert.Equal(new object[] { @"\\old\Video", "3", 3221225472.0 }, new[] { disk.Items[0].Text, disk.Items[0].SubItems[1].Text, disk.Items[0].Tag });
 
-                Focus(form, disk);
+                Ui.Focus(disk);
                 Ui.Click(form, "deleteEnrtyToolStripMenuItem_Click");
                 Assert.Equal(new[] { "Delete Folder from Plan?" }, Ui.Messages);
                 Assert.Empty(disk.Items);
@@ -66,19 +48,19 @@ namespace PlanForm.Tests
             Ui.Run(form =>
             {
                 ListView source = Ui.Get<ListView>(form, "listView1");
-                Focus(form, source);
-                AnswerEntry(@"\\old\Music", "1");
+                Ui.Focus(source);
+                Ui.AnswerEntry(@"\\old\Music", "1");
                 Ui.Click(form, "addEntryToolStripMenuItem_Click");
                 source.Items[0].Selected = true;
-                Focus(form, source);
+                Ui.Focus(source);
 
-                AnswerEntry(@"\\old\Photos", "abc");
+                Ui.AnswerEntry(@"\\old\Photos", "abc");
                 Ui.Click(form, "editEntryToolStripMenuItem_Click");
                 Assert.Equal("abc", source.Items[0].SubItems[1].Text);
                 Assert.Equal(1073741824.0, source.Items[0].Tag);
                 Assert.Contains("<Folder path=\"\\\\old\\Photos\" size=\"1073741824\"", new Settings1().xmlplan);
 
-                AnswerEntry(@"\\old\Video", "abc");
+                Ui.AnswerEntry(@"\\old\Video", "abc");
                 Ui.Call(form, "thisview_MouseDown", source, DoubleClick);
                 Assert.Equal(@"\\old\Video", source.Items[0].Text);
                 Assert.Equal(1073741824.0, source.Items[0].Tag);

@@ -49,14 +49,14 @@ namespace PlanForm.Tests
                 ListView folders = Ui.Get<ListView>(form, "listView1");
                 AddEntries(form, folders);
                 ColumnClick(folders, 0);
-                Assert.Equal(new[] { "a", "b", "c" }, Names(folders));
+                Assert.Equal(new[] { "a", "b", "c" }, Ui.Texts(folders));
                 ColumnClick(folders, 0);
-                Assert.Equal(new[] { "c", "b", "a" }, Names(folders));
+                Assert.Equal(new[] { "c", "b", "a" }, Ui.Texts(folders));
                 // The size column sorts by number: c 1.5 < a 9 < b 10.
                 ColumnClick(folders, 1);
-                Assert.Equal(new[] { "c", "a", "b" }, Names(folders));
+                Assert.Equal(new[] { "c", "a", "b" }, Ui.Texts(folders));
                 ColumnClick(folders, 1);
-                Assert.Equal(new[] { "b", "a", "c" }, Names(folders));
+                Assert.Equal(new[] { "b", "a", "c" }, Ui.Texts(folders));
 
                 // The disk list is set up again by Reset Plan; its column click must still be wired once.
                 for (int load = 0; load < 2; load++)
@@ -64,9 +64,9 @@ namespace PlanForm.Tests
                     ListView disk = Ui.Get<ListView>(form, "listView2");
                     AddEntries(form, disk);
                     ColumnClick(disk, 0);
-                    Assert.Equal(new[] { "a", "b", "c" }, Names(disk));
+                    Assert.Equal(new[] { "a", "b", "c" }, Ui.Texts(disk));
                     ColumnClick(disk, 0);
-                    Assert.Equal(new[] { "c", "b", "a" }, Names(disk));
+                    Assert.Equal(new[] { "c", "b", "a" }, Ui.Texts(disk));
                     Ui.Click(form, "resetPlan_Click");
                 }
             });
@@ -78,9 +78,9 @@ namespace PlanForm.Tests
             Ui.Run(form =>
             {
                 ListView disk = Ui.Get<ListView>(form, "listView2");
-                AddEntry(form, disk, @"\\aa\DE\Shares\Zeta", "2");
-                AddEntry(form, disk, @"\\bb\DE\Shares\Alpha", "3");
-                AddEntry(form, disk, @"\\cc\DE\Shares\Mid", "1");
+                Ui.AddEntry(form, disk, @"\\aa\DE\Shares\Zeta", "2");
+                Ui.AddEntry(form, disk, @"\\bb\DE\Shares\Alpha", "3");
+                Ui.AddEntry(form, disk, @"\\cc\DE\Shares\Mid", "1");
                 string[] byPath = { @"\\aa\DE\Shares\Zeta", @"\\bb\DE\Shares\Alpha", @"\\cc\DE\Shares\Mid" };
 
                 // The menu acts on the list it was opened over, as a right click opens it.
@@ -92,13 +92,13 @@ namespace PlanForm.Tests
                 menu.Close();
 
                 Ui.Click(form, "driveFilepathSortToolStripMenuItem_Click");
-                Assert.Equal(byPath, Names(disk));
+                Assert.Equal(byPath, Ui.Texts(disk));
                 Ui.Click(form, "driveFilepathSortToolStripMenuItem_Click");
-                Assert.Equal(byPath.Reverse(), Names(disk));
+                Assert.Equal(byPath.Reverse(), Ui.Texts(disk));
                 // After a sort by size it still sorts by the path, not by the size column.
                 ColumnClick(disk, 1);
                 Ui.Click(form, "driveFilepathSortToolStripMenuItem_Click");
-                Assert.Equal(byPath.Reverse(), Names(disk));
+                Assert.Equal(byPath.Reverse(), Ui.Texts(disk));
             });
         }
 
@@ -110,7 +110,7 @@ namespace PlanForm.Tests
                 Ui.Get<RadioButton>(form, "ttOff").PerformClick();
                 Assert.False(new Settings1().tooltips);
                 ListView folders = Ui.Get<ListView>(form, "listView1");
-                AddEntry(form, folders, "Music", "1");
+                Ui.AddEntry(form, folders, "Music", "1");
                 Assert.Equal("", folders.Items[0].ToolTipText);
             });
             Ui.Run(form =>
@@ -129,7 +129,7 @@ namespace PlanForm.Tests
             Ui.Run(form =>
             {
                 ListView folders = Ui.Get<ListView>(form, "listView1");
-                AddEntry(form, folders, "Music", "1");
+                Ui.AddEntry(form, folders, "Music", "1");
                 Ui.Get<ComboBox>(form, "whsv1").Text = "oldserver";
                 Ui.Click(form, "addDiskToolStripMenuItem_Click");
                 Assert.Equal(2, form.Controls.OfType<ListView>().Count(l => l.Visible && l != folders));
@@ -186,22 +186,9 @@ namespace PlanForm.Tests
         /// <summary>Adds folders b (10 GB), a (9 GB) and c (1.5 GB) to the list.</summary>
         private static void AddEntries(whsmigrate form, ListView list)
         {
-            AddEntry(form, list, "b", "10");
-            AddEntry(form, list, "a", "9");
-            AddEntry(form, list, "c", "1.5");
-        }
-
-        /// <summary>Adds a folder entry to the list through its context menu's Add Entry.</summary>
-        internal static void AddEntry(whsmigrate form, ListView list, string name, string size)
-        {
-            list.Focus();
-            Ui.Answer<EntryUpdate>(d =>
-            {
-                d.newname.Text = name;
-                d.newsize.Text = size;
-                d.DialogResult = DialogResult.OK;
-            });
-            Ui.Click(form, "addEntryToolStripMenuItem_Click");
+            Ui.AddEntry(form, list, "b", "10");
+            Ui.AddEntry(form, list, "a", "9");
+            Ui.AddEntry(form, list, "c", "1.5");
         }
 
         /// <summary>Raises the list's ColumnClick event as a click on the header does.</summary>
@@ -209,11 +196,6 @@ namespace PlanForm.Tests
         {
             typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(list, new object[] { new ColumnClickEventArgs(column) });
-        }
-
-        private static string[] Names(ListView list)
-        {
-            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
     }
 }

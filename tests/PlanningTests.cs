@@ -24,9 +24,9 @@ namespace PlanForm.Tests
                 ListView disk = Ui.Get<ListView>(form, "listView2");
                 Label label = Ui.Get<Label>(form, "label2");
                 Ui.Get<ComboBox>(form, "whsv1").Text = "OLD";
-                ListViewItem video = AddEntry(form, folders, @"\\OLD\Video", "2000");
-                ListViewItem music = AddEntry(form, folders, @"\\OLD\Music", "100");
-                ListViewItem photos = AddEntry(form, folders, @"\\OLD\Photos", "50");
+                ListViewItem video = Ui.AddEntry(form, folders, @"\\OLD\Video", "2000");
+                ListViewItem music = Ui.AddEntry(form, folders, @"\\OLD\Music", "100");
+                ListViewItem photos = Ui.AddEntry(form, folders, @"\\OLD\Photos", "50");
 
                 Drag(form, music, disk);
                 Assert.Equal("(D:) 931.51: Free(831.51)", label.Text);
@@ -52,7 +52,7 @@ namespace PlanForm.Tests
             {
                 Ui.Get<ComboBox>(form, "whsv1").Text = "OLD";
                 Ui.Get<ComboBox>(form, "whs2011").Text = "NEW";
-                ListViewItem music = AddEntry(form, Ui.Get<ListView>(form, "listView2"), @"\\old\Music", "1");
+                ListViewItem music = Ui.AddEntry(form, Ui.Get<ListView>(form, "listView2"), @"\\old\Music", "1");
                 music.Selected = true;
 
                 Paint(music);
@@ -78,8 +78,8 @@ namespace PlanForm.Tests
                 ComboBox oldServer = Ui.Get<ComboBox>(form, "whsv1");
                 ComboBox newServer = Ui.Get<ComboBox>(form, "whs2011");
                 ListView disk = Ui.Get<ListView>(form, "listView2");
-                ListViewItem music = AddEntry(form, disk, @"\\OLD\Music", "1");
-                ListViewItem video = AddEntry(form, disk, @"\\OLDER\Video", "1");
+                ListViewItem music = Ui.AddEntry(form, disk, @"\\OLD\Music", "1");
+                ListViewItem video = Ui.AddEntry(form, disk, @"\\OLDER\Video", "1");
 
                 newServer.Text = "NEW";
                 music.Selected = true;
@@ -106,7 +106,7 @@ namespace PlanForm.Tests
                 Assert.True(added.Visible);
                 Assert.True(label.Visible);
                 Assert.Equal("WHS 2011", label.Text);
-                AddEntry(form, added, @"\\OLD\Music", "1");
+                Ui.AddEntry(form, added, @"\\OLD\Music", "1");
 
                 Ui.Click(form, "deleteDiskToolStripMenuItem_Click");
                 Assert.Equal(new[] { "Delete Disk from Plan?" }, Ui.Messages);
@@ -117,10 +117,10 @@ namespace PlanForm.Tests
                 Assert.True(added.Visible);
                 Assert.Empty(added.Items);
 
-                Focus(first);
+                Ui.Focus(first);
                 Ui.Click(form, "deleteDiskToolStripMenuItem_Click");
                 Assert.False(first.Visible);
-                Focus(added);
+                Ui.Focus(added);
                 Ui.Click(form, "deleteDiskToolStripMenuItem_Click");
                 Assert.Equal("Must have at least one disk", Ui.Messages.Last());
                 Assert.True(added.Visible);
@@ -147,8 +147,8 @@ namespace PlanForm.Tests
                 for (int i = 0; i < boxes.Length; i++)
                     Ui.Get<Control>(form, boxes[i]).Text = texts[i];
                 ListView folders = Ui.Get<ListView>(form, "listView1");
-                AddEntry(form, folders, @"\\OLD\Photos", "3");
-                Drag(form, AddEntry(form, folders, @"\\OLD\Music", "12"), Ui.Get<ListView>(form, "listView2"));
+                Ui.AddEntry(form, folders, @"\\OLD\Photos", "3");
+                Drag(form, Ui.AddEntry(form, folders, @"\\OLD\Music", "12"), Ui.Get<ListView>(form, "listView2"));
                 SaveFileDialog dialog = Ui.Get<SaveFileDialog>(form, "saveFileDialog1");
                 Ui.AnswerFile(file);
                 Ui.Click(form, "savePlanToolStripMenuItem_Click");
@@ -198,7 +198,7 @@ namespace PlanForm.Tests
             Ui.Run(form =>
             {
                 ListView folders = Ui.Get<ListView>(form, "listView1");
-                ListViewItem item = AddEntry(form, folders, root, "0");
+                ListViewItem item = Ui.AddEntry(form, folders, root, "0");
                 item.Selected = true;
                 List<string> status = StopAtFirstReport(form, "backgroundWorker1", "stop_Click",
                     () => Ui.Click(form, "folderSizeToolStripMenuItem_Click"));
@@ -260,29 +260,6 @@ namespace PlanForm.Tests
         {
             Ui.AnswerFile(file);
             Ui.Click(form, "loadPlanToolStripMenuItem_Click");
-        }
-
-        private static void Focus(ListView list)
-        {
-            list.Focus();
-            Application.DoEvents();
-            Assert.True(list.Focused);
-        }
-
-        /// <summary>Adds a folder to list as Add Entry on its context menu does.</summary>
-        private static ListViewItem AddEntry(whsmigrate form, ListView list, string path, string gb)
-        {
-            Focus(list);
-            Ui.Answer<EntryUpdate>(d =>
-            {
-                d.newname.Text = path;
-                d.newsize.Text = gb;
-                d.DialogResult = DialogResult.OK;
-            });
-            Ui.Click(form, "addEntryToolStripMenuItem_Click");
-            // Mono does not give the focus back when the dialog closes.
-            Focus(list);
-            return list.Items.Cast<ListViewItem>().Single(i => i.Text == path);
         }
 
         /// <summary>Drags item onto list: what MouseDown sets before DoDragDrop, then the drop.</summary>

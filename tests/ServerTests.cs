@@ -32,11 +32,6 @@ namespace PlanForm.Tests
             Ui.Call(form, handler, c, new KeyPressEventArgs('\r'));
         }
 
-        private static string[] Texts(ListView lv)
-        {
-            return lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-        }
-
         [Fact]
         public void FindServersFillsBothServerBoxesAndKeepsTypedNames()
         {
@@ -76,7 +71,7 @@ namespace PlanForm.Tests
                     Ui.Get<TextBox>(form, "whsuserID").Text = "admin";
                     Ui.Get<TextBox>(form, "whsPW").Text = "secret";
                     Enter(form, "whsv1", "whsv1_KeyPress", host);
-                    Assert.Equal(new[] { @"\\" + host + @"\Music", @"\\" + host + @"\Photos" }, Texts(Ui.Get<ListView>(form, "listView1")));
+                    Assert.Equal(new[] { @"\\" + host + @"\Music", @"\\" + host + @"\Photos" }, Ui.Texts(Ui.Get<ListView>(form, "listView1")));
                     Assert.Empty(Ui.Messages);
                 });
             }
@@ -206,7 +201,7 @@ namespace PlanForm.Tests
                     item.Selected = true;
                     Ui.Click(form, "getSubfoldersToolStripMenuItem_Click");
                     string[] expected = { @"\\" + host + @"\Photos", Path.Combine(photos, "sub1"), Path.Combine(photos, "sub2") };
-                    Assert.Equal(expected.OrderBy(t => t), Texts(list).OrderBy(t => t));
+                    Assert.Equal(expected.OrderBy(t => t), Ui.Texts(list).OrderBy(t => t));
 
                     list.SelectedItems.Clear();
                     item.Selected = true;

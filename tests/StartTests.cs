@@ -26,7 +26,7 @@ namespace PlanForm.Tests
         {
             Ui.Run(form =>
             {
-                MainWindowTests.AddEntry(form, Ui.Get<ListView>(form, "listView1"), "Music", "1.5");
+                Ui.AddEntry(form, Ui.Get<ListView>(form, "listView1"), "Music", "1.5");
                 // Typed after the entry was added, so only closing the window saves it.
                 Ui.Get<ComboBox>(form, "whsv1").Text = "oldserver";
             });

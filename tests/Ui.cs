@@ -167,6 +167,42 @@ namespace PlanForm.Tests
         /// <summary>The run's temp folders; the next run removes them.</summary>
         private static readonly string tempRoot = Path.Combine(Path.GetTempPath(), "planform-tests");
 
+        /// <summary>Gives list the focus, as a click on it does, and checks it has it.</summary>
+        internal static void Focus(ListView list)
+        {
+            list.FindForm().Activate();
+            list.Focus();
+            Application.DoEvents();
+            Assert.True(list.Focused);
+        }
+
+        /// <summary>The next entry dialog answers OK with this name and size.</summary>
+        internal static void AnswerEntry(string name, string size)
+        {
+            Answer<EntryUpdate>(d =>
+            {
+                d.newname.Text = name;
+                d.newsize.Text = size;
+                d.DialogResult = DialogResult.OK;
+            });
+        }
+
+        /// <summary>Adds a folder to list as Add Entry on its context menu does.</summary>
+        internal static ListViewItem AddEntry(whsmigrate form, ListView list, string path, string gb)
+        {
+            Focus(list);
+            AnswerEntry(path, gb);
+            Click(form, "addEntryToolStripMenuItem_Click");
+            // Mono does not give the focus back when the dialog closes.
+            Focus(list);
+            return list.Items.Cast<ListViewItem>().Single(i => i.Text == path);
+        }
+
+        internal static string[] Texts(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
         /// <summary>A fresh folder under the temp folder.</summary>
         internal static string TempDir()
         {
