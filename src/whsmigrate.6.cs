@@ -24,7 +24,7 @@ namespace PlanForm
         {
             if (backgroundWorker1 != null)
             {
-                if (!backgroundWorker1.CancellationPending)
+                if (!backgroundWorker1.CancellationPending && backgroundWorker1.IsBusy)
                 {
                     backgroundWorker1.ReportProgress(100);
                     backgroundWorker1.CancelAsync();

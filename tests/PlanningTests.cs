@@ -208,6 +208,10 @@ namespace PlanForm.Tests
                 // The next listing runs to its end.
                 Ui.Click(form, "getSubfoldersToolStripMenuItem_Click");
                 Assert.Equal(3, folders.Items.Count);
+                // A stop handled after the task has ended leaves the window open.
+                Ui.Click(form, "stop_Click");
+                Assert.True(Ui.Get<bool>(form, "StopIT"));
+                Assert.True(form.Visible);
 
                 using (TcpClient client = new TcpClient())
                 {
