@@ -641,6 +641,7 @@ namespace PlanForm {
                 return;
             }
             stop.Visible = true;
+            StopIT = false;
             System.Collections.ArrayList folderlist = new System.Collections.ArrayList();
             progressBar1.Value = 0; progressBar1.Minimum = 0; progressBar1.Maximum = 100;
             // The credential order is target user, target password, source user, source password.

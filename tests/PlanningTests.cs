@@ -212,6 +212,9 @@ namespace PlanForm.Tests
                 Ui.Click(form, "stop_Click");
                 Assert.True(Ui.Get<bool>(form, "StopIT"));
                 Assert.True(form.Visible);
+                // The next listing on the same row adds every subfolder again.
+                Ui.Click(form, "getSubfoldersToolStripMenuItem_Click");
+                Assert.Equal(5, folders.Items.Count);
 
                 using (TcpClient client = new TcpClient())
                 {
