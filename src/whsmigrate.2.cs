@@ -32,7 +32,7 @@ namespace PlanForm
                 {
                     foreach (string sin in Directory.GetDirectories("C:\\fs", "*.*", SearchOption.TopDirectoryOnly))
                     {
-                        if (Directory.Exists(sin))
+                        if (Directory.Exists(sin + "\\DE\\Shares"))
                         {
                             DEShares.AddRange(Directory.GetDirectories(sin + "\\DE\\Shares\\"));
                         }
@@ -448,7 +448,7 @@ namespace PlanForm
                     // A tooltip is shown only when the drive has notes.
                     if (thisdrive.notes != null)
                     {
-                        ToolTip t = new ToolTip();
+                        ToolTip t = hoverTip;
                         t.IsBalloon = true;
                         t.ReshowDelay = 10000;
                         t.SetToolTip((Label)sender, thisdrive.notes);
@@ -498,8 +498,8 @@ namespace PlanForm
             freedbl = thisdrive.freespace / (1024.0 * 1024.0 * 1024.0);
             DriveSpecs dgf = new DriveSpecs();
             dgf.diskInventory.DataError += new DataGridViewDataErrorEventHandler(diskInventory_DataError);
-            // A drive name is preselected only when the match is found at an index above 0.
-            if (dgf.driveletter.FindString(thisdrive.name) > 0)
+            // A drive name is preselected when the letter list holds it.
+            if (dgf.driveletter.FindString(thisdrive.name) >= 0)
             {
                 dgf.driveletter.SelectedIndex = dgf.driveletter.FindString(thisdrive.name);
             }
@@ -513,8 +513,8 @@ namespace PlanForm
             if (thisdrive.drivesInUSe != "")
             {
                 dgf.diskInventory.Rows.Clear();
-                System.Text.ASCIIEncoding thisencode = new System.Text.ASCIIEncoding();
-                // The inventory is kept as XML text; it is turned back into bytes with ASCII to
+                System.Text.UTF8Encoding thisencode = new System.Text.UTF8Encoding();
+                // The inventory is kept as XML text; it is turned back into bytes with UTF-8 to
                 // load the table.
                 MemoryStream thisstream = new System.IO.MemoryStream(thisencode.GetBytes(thisdrive.drivesInUSe));
                 dgf.useddrives.ReadXml(thisstream);
@@ -629,8 +629,8 @@ namespace PlanForm
                         MemoryStream thisstream = new System.IO.MemoryStream();
                         dt.WriteXml(thisstream);
                         StreamReader sr = new StreamReader(thisstream);
-                        System.Text.ASCIIEncoding thisencode = new System.Text.ASCIIEncoding();
-                        // Stored as ASCII text, so characters outside ASCII turn into '?'.
+                        System.Text.UTF8Encoding thisencode = new System.Text.UTF8Encoding();
+                        // Stored as the UTF-8 text WriteXml wrote.
                         thisdrive.drivesInUSe = thisencode.GetString(thisstream.ToArray());
                         thisview.Tag = thisdrive;
                         thislabel.Tag = thisview;
@@ -672,9 +672,16 @@ namespace PlanForm
                 if (dr == DialogResult.OK)
                 {
                     thisview.SelectedItems[0].SubItems[0].Text = eform.newname.Text;
-                    // Only the shown text changes here; the item's byte size in Tag and the saved
-                    // plan stay as they were.
                     thisview.SelectedItems[0].SubItems[1].Text = eform.newsize.Text;
+                    // As in the other edits, a size that parses is stored in Tag as bytes and
+                    // the plan is saved.
+                    double newsize;
+                    if (double.TryParse("0" + eform.newsize.Text, out newsize))
+                        thisview.SelectedItems[0].Tag = 1024 * 1024 * 1024.0 * newsize;
+                    string xmlplan = "";
+                    saveMigrationPlan(out xmlplan);
+                    config.xmlplan = xmlplan;
+                    config.Save();
                     int increase = thisview.Columns[0].Width;
                     thisview.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
                     if (increase > thisview.Columns[0].Width)

@@ -273,7 +273,7 @@ namespace PlanForm {
                     p.WaitForExit(60000);
 
                     string[] ress = null;
-                    string oc = null;
+                    string oc = "";
                     if (File.Exists(tfpath)) {
                         Boolean locked = true;
                         while (locked) {
@@ -300,7 +300,7 @@ namespace PlanForm {
                         ress = oc.ToLower().Substring(i + 30).Replace(".", "").Replace(",", "").Replace("file(s)", "").Replace("bytes", "").Trim().Split('\r', '\n');
 
                         foreach (string o in ress) {
-                            string[] parts = ress[0].Trim().Split(' ');
+                            string[] parts = o.Trim().Split(' ');
                             if (parts.Length > 1) {
                                 string last = parts[parts.Length - 1];
 
@@ -445,7 +445,12 @@ namespace PlanForm {
                 if (ip.IndexOf("192.") == 0) {
                     if (ips.IndexOf(ip) < 0) {
                         ips.Add(ip);
-                        string hostName = System.Net.Dns.GetHostEntry(ip).HostName.ToUpper();
+                        // An address with no reverse name entry adds nothing: "" is listed already.
+                        string hostName = "";
+                        try {
+                            hostName = System.Net.Dns.GetHostEntry(ip).HostName.ToUpper();
+                        } catch (System.Net.Sockets.SocketException) {
+                        }
                         if (result.IndexOf(hostName) < 0) {
                             if (hostName.IndexOf(".") < 0)
                                 result.Add(hostName);
@@ -646,7 +651,7 @@ namespace PlanForm {
                         break;
                     /* Migration */
                     case 5:
-                        workresults1 = (Boolean)false;
+                        workresults1 = (Boolean)e.Result;
                         break;
                     /* get all computers on network */
                     case 6:

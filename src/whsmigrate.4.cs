@@ -715,10 +715,11 @@ namespace PlanForm
 					}
 				}
 			}
-			// At least two disk views must be visible so that one remains after the delete.
+			// At least two disk views must be visible so that one remains after the delete. With no
+			// disk view focused there is no disk to delete, and nothing is asked.
 			if (visibleviews >= 2)
 			{
-				if (DialogResult.Yes == System.Windows.Forms.MessageBox.Show("Delete Disk from Plan?","Confirm Plan Change",MessageBoxButtons.YesNo))
+				if (foundit != null && DialogResult.Yes == System.Windows.Forms.MessageBox.Show("Delete Disk from Plan?","Confirm Plan Change",MessageBoxButtons.YesNo))
 				{
 					// Hiding keeps the view's items and Tag. Adding a disk later clears its items.
 					foundit.Visible = false; // the last visible == hidden

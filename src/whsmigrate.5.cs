@@ -5,6 +5,7 @@ namespace PlanForm {
     using System.Drawing;
     using System.IO;
     using System.Management;
+    using System.Security;
     using System.Text;
     using System.Windows.Forms;
     using System.Xml;
@@ -21,7 +22,7 @@ namespace PlanForm {
         private void saveMigrationPlan(out string xmlplan) {
             // Reloads settings first so the exported inventory is the one last saved, not a stale
             // in-memory copy. Lines end in "\n\r". The reader parses the whole text as XML, so
-            // element nesting, not line layout, is what matters.
+            // element nesting, not line layout, is what matters. Typed values are escaped for XML.
             config.Reload();
             xmlplan = "<?xml version=\"1.0\" encoding=\"windows-1252\"?>\n\r";
             xmlplan += "<!-- WHS Migration Plan Export (c) 2011 TelbeTec Software -->\n\r";
@@ -40,21 +41,21 @@ namespace PlanForm {
             }
 
             // Copy Command
-            xmlplan += "  <CopyCmd>" + copyscript.Text + "</CopyCmd>\n\r";
+            xmlplan += "  <CopyCmd>" + SecurityElement.Escape(copyscript.Text) + "</CopyCmd>\n\r";
             // Inventory
 
             xmlplan += "  " + config.inventory.Replace("\r ", "").Replace("\n ", "")
                 .Replace("\r","").Replace("\n","").Replace("<?xml version=\"1.0\" standalone=\"yes\"?>","") + "\n\r";
 
-            xmlplan += "  <AltUser>" + altUser + "</AltUser>\n\r";
+            xmlplan += "  <AltUser>" + SecurityElement.Escape(altUser) + "</AltUser>\n\r";
             // Each password is encrypted with its user name as the second argument. The reader
             // decrypts with the user name it reads back from the file. If the two do not match,
             // decryption is caught and the password becomes "".
             xmlplan += "  <AltPW>" + PlanForm.SecureAccess.EncryptString(altPW, altUser) + "</AltPW>\n\r";
 
             // Source Server
-            xmlplan += "  <SourceServer name=\"" + whsv1.Text + "\">\n\r";
-            xmlplan += "    <UserID>" + whsuserID.Text + "</UserID>\n\r";
+            xmlplan += "  <SourceServer name=\"" + SecurityElement.Escape(whsv1.Text) + "\">\n\r";
+            xmlplan += "    <UserID>" + SecurityElement.Escape(whsuserID.Text) + "</UserID>\n\r";
             xmlplan += "    <Password>" + PlanForm.SecureAccess.EncryptString(whsPW.Text, whsuserID.Text) + "</Password>\n\r";
 
             // Get the list - should only be one
@@ -82,7 +83,7 @@ namespace PlanForm {
                             }
                             // Source folders use the attribute "path" and target folders use
                             // "name". The reader follows the same split.
-                            xmlplan += "      <Folder path=\"" + path + "\" size=\"" + size + "\" complete=\"" + complete.ToString() + "\"/>\n\r";
+                            xmlplan += "      <Folder path=\"" + SecurityElement.Escape(path) + "\" size=\"" + size + "\" complete=\"" + complete.ToString() + "\"/>\n\r";
                         }
                         xmlplan += "    </Folders>\n\r";
                     }
@@ -91,8 +92,8 @@ namespace PlanForm {
             xmlplan += "  </SourceServer>\n\r";
 
             // Target Server
-            xmlplan += "  <TargetServer name=\"" + whs2011.Text + "\">\n\r";
-            xmlplan += "    <UserID>" + whs2011userID.Text + "</UserID>\n\r";
+            xmlplan += "  <TargetServer name=\"" + SecurityElement.Escape(whs2011.Text) + "\">\n\r";
+            xmlplan += "    <UserID>" + SecurityElement.Escape(whs2011userID.Text) + "</UserID>\n\r";
             xmlplan += "    <Password>" + SecureAccess.EncryptString(adminpw.Text, whs2011userID.Text) + "</Password>\n\r";
             xmlplan += "      <Disks>\n\r";
 
@@ -109,8 +110,8 @@ namespace PlanForm {
                         // The drive type is stored by enum name with "_" turned into spaces, for
                         // example Local_Disk becomes "Local Disk". The reader reverses this before
                         // Enum.Parse.
-                        xmlplan += "        <Disk name=\"" + thisdrive.name + "\" volumename=\"" + thisdrive.volumename + "\" size=\"" + thisdrive.size + "\" free=\"" + thisdrive.freespace + "\" type= \"" + thisdrive.drivetype.ToString().Replace("_", " ") + "\">\n\r";
-                        xmlplan += "          <Notes>" + thisdrive.notes + "</Notes>\n\r";
+                        xmlplan += "        <Disk name=\"" + SecurityElement.Escape(thisdrive.name) + "\" volumename=\"" + SecurityElement.Escape(thisdrive.volumename) + "\" size=\"" + thisdrive.size + "\" free=\"" + thisdrive.freespace + "\" type= \"" + thisdrive.drivetype.ToString().Replace("_", " ") + "\">\n\r";
+                        xmlplan += "          <Notes>" + SecurityElement.Escape(thisdrive.notes) + "</Notes>\n\r";
                         // A null drivesInUSe is written as nothing. Line breaks are stripped as
                         // with the inventory, and the reader looks for it as ./Inventory inside
                         // each Disk.
@@ -126,7 +127,7 @@ namespace PlanForm {
                             // one.
                             bool complete = (bool)thatview.Items[li].SubItems[0].Tag;
 
-                            xmlplan += "            <Folder name=\"" + path + "\" size=\"" + size + "\" complete=\"" + complete.ToString() + "\"/>\n\r";
+                            xmlplan += "            <Folder name=\"" + SecurityElement.Escape(path) + "\" size=\"" + size + "\" complete=\"" + complete.ToString() + "\"/>\n\r";
                         }
                         xmlplan += "          </Folders>\n\r";
                         xmlplan += "        </Disk>\n\r";
@@ -371,10 +372,11 @@ namespace PlanForm {
                         }
                     }
                     catch (Exception ex) {
-                        // Any failure leaves mplan holding whatever was read before the error. The
-                        // whole input text is written to the log.
+                        // Any failure gives no plan, so the current one stays. The whole input
+                        // text is written to the log, and the user is told.
                         errorlog.errorMsg(ex.Message + " " + xmlplan, LogMode.LogEntry);
-                        errorlog.errorMsg("Error exporting Plan XML (Please report log info to author).", LogMode.LogEntry);
+                        errorlog.errorMsg("Error exporting Plan XML (Please report log info to author).", LogMode.Both);
+                        mplan = null;
                     }
                 } else {
                     errorlog.errorMsg("Input file is not a Migration Plan", LogMode.Both);
@@ -390,7 +392,7 @@ namespace PlanForm {
         void loadMigrationPlan(string xmlplan) {
             MigrationPlan mplan = new MigrationPlan();
             buildMigrationPlan(xmlplan, out mplan);
-            // A text that is not a plan leaves the current plan as it is.
+            // A text that is not a readable plan leaves the current plan as it is.
             if (mplan == null) return;
             // Keys are the disk name plus its index. The suffix keeps two disks with the same name
             // from colliding, since Add throws on a duplicate key, for example "D:0" and "D:1".

@@ -167,11 +167,11 @@ namespace PlanForm
                                                 {
                                                     using (Impersonator imp2 = new Impersonator(this.whsuserID.Text, "", this.whsPW.Text))
                                                     {
-                                                        if (!dest.Exists)
+                                                        if (!Directory.Exists(dest.FullName))
                                                         {
                                                             using (Impersonator imp3 = new Impersonator(altUser, "", altPW))
                                                             {
-                                                                if (!dest.Exists)
+                                                                if (!Directory.Exists(dest.FullName))
                                                                 {
                                                                     errorlog.errorMsg("Target path not found using existing credentials: " + dest.FullName, LogMode.Both);
                                                                     // This break leaves the folder loop, so checked
@@ -737,11 +737,11 @@ namespace PlanForm
                 {
                     using (Impersonator imp1 = new Impersonator(this.whsuserID.Text, "", this.whsPW.Text))
                     {
-                        if (!path.Exists)
+                        if (!Directory.Exists(path.FullName))
                         {
                             using (Impersonator imp2 = new Impersonator(altUser, "", altPW))
                             {
-                                if (!path.Exists)
+                                if (!Directory.Exists(path.FullName))
                                 {
                                     errorlog.errorMsg("Target path not found using existing credentials: " + path.FullName, LogMode.Both);
                                     stop2.Visible = false;
@@ -806,6 +806,7 @@ namespace PlanForm
 
 
             graphicsOfImageCapture.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, imageCapture.Size);
+            graphicsOfImageCapture.Dispose();
             try
             {
                 // Each print overwrites printthis.jpg beside the executable. The file is then
@@ -822,6 +823,7 @@ namespace PlanForm
             {
                 MessageBox.Show(E1.Message, "Error printing plan.");
             }
+            imageCapture.Dispose();
         }
 
 

@@ -33,6 +33,8 @@ namespace PlanForm
 		private bool StopIT = false;
 		private bool StopIT2 = false;
 		private bool removedOk = true;
+		// One tool tip serves every hover, so hovering adds no new one.
+		private ToolTip hoverTip = new ToolTip();
 
 		private string draggedFrom = ""; // used for drag and drop operations
 		private string draggedTo = "";
@@ -221,6 +223,10 @@ namespace PlanForm
 			startPos.X = listView1.Location.X + listView1.Width + 5;
 			StartPosition = FormStartPosition.CenterScreen;
 			listView1.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
+			this.copyscript.MouseHover += new EventHandler(copyscript_MouseHover);
+			this.go.MouseHover += new EventHandler(go_MouseHover);
+			this.setTargetScenario.CheckedChanged += new EventHandler(setTargetScenario_CheckedChanged);
+			this.setSourceScenario.CheckedChanged += new EventHandler(setSourceScenario_CheckedChanged);
 			foreach (Control c in this.Controls)
 			{
 				if (c.GetType() == typeof(ListView))
@@ -234,10 +240,6 @@ namespace PlanForm
 					lv.DragOver += new DragEventHandler(thisview_DragOver);
 					lv.MouseDown += new MouseEventHandler(thisview_MouseDown);
 					lv.ShowItemToolTips = true;
-					this.copyscript.MouseHover += new EventHandler(copyscript_MouseHover);
-					this.go.MouseHover += new EventHandler(go_MouseHover);
-					this.setTargetScenario.CheckedChanged += new EventHandler(setTargetScenario_CheckedChanged);
-                    this.setSourceScenario.CheckedChanged += new EventHandler(setSourceScenario_CheckedChanged);
 
 					lv.AllowDrop = true;
 					// Columns are added only when the designer gave none, so designer-defined
@@ -364,7 +366,7 @@ namespace PlanForm
 				config.Reload();
 				if (config.tooltips)
 				{
-					ToolTip toolTip = new ToolTip();
+					ToolTip toolTip = hoverTip;
 					toolTip.IsBalloon = true;
 					toolTip.ReshowDelay = 10000;
 					toolTip.SetToolTip(((Button)sender), "Press this button to execute a copy commmand for each folder checked on the Target Server disks.\r\n You will be asked for confirmation before the copy starts.");
@@ -376,7 +378,7 @@ namespace PlanForm
 				config.Reload();
 				if (config.tooltips)
 				{
-					ToolTip toolTip = new ToolTip();
+					ToolTip toolTip = hoverTip;
 					toolTip.IsBalloon = true;
 					toolTip.ReshowDelay = 10000;
                     toolTip.SetToolTip(((TextBox)sender), "This shows the format of the paths that will be used for copying the data. You may edit this to suit your custom requirements."

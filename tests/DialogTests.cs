@@ -139,9 +139,14 @@ namespace PlanForm.Tests
         {
             Ui.Run(form =>
             {
-                AnswerDisk("F:", "Backup", "200", "150", "Local Disk", "", "GB250", "");
+                AnswerDisk("A:", "Backup", "200", "150", "Local Disk", "", "GB250", "");
                 Ui.Call(form, "thisview_MouseDown", Ui.Get<ListView>(form, "listView2"), DoubleClick);
-                Assert.Equal("(F:) 200: Free(150)", Ui.Get<Label>(form, "label2").Text);
+                Assert.Equal("(A:) 200: Free(150)", Ui.Get<Label>(form, "label2").Text);
+                // The first letter in the list is preselected when the disk is edited again.
+                object shown = null;
+                Ui.Answer<DriveSpecs>(d => { shown = d.driveletter.SelectedItem; d.DialogResult = DialogResult.Cancel; });
+                Ui.Call(form, "thisview_MouseDown", Ui.Get<ListView>(form, "listView2"), DoubleClick);
+                Assert.Equal("A:", shown);
             });
         }
 

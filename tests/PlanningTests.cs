@@ -124,6 +124,13 @@ namespace PlanForm.Tests
                 Ui.Click(form, "deleteDiskToolStripMenuItem_Click");
                 Assert.Equal("Must have at least one disk", Ui.Messages.Last());
                 Assert.True(added.Visible);
+                // With two disks and neither focused, nothing is asked or deleted.
+                Ui.Click(form, "addDiskToolStripMenuItem_Click");
+                Ui.Focus(Ui.Get<ListView>(form, "listView1"));
+                int asked = Ui.Messages.Count;
+                Ui.Click(form, "deleteDiskToolStripMenuItem_Click");
+                Assert.Equal(asked, Ui.Messages.Count);
+                Assert.True(first.Visible && added.Visible);
 
                 // Listing the new server's disks (here one) hides the added disk with its label.
                 ComboBox newServer = Ui.Get<ComboBox>(form, "whs2011");
@@ -182,6 +189,14 @@ namespace PlanForm.Tests
                 Assert.EndsWith(" Input file is not a Migration Plan", log.Skip(logged).Single());
                 Assert.Equal("(D:) 931.51: Free(931.51)", Ui.Get<Label>(form, "label2").Text);
                 Assert.Contains("WHS Migration Plan Export", new Settings1().xmlplan);
+
+                // A plan that cannot be read is reported, and the plan stays.
+                File.WriteAllText(file, "<!-- WHS Migration Plan Export --><Migration><SourceServer name=\"X\"/>"
+                    + "<TargetServer name=\"Y\"><Disks><Disk name=\"E:\" type=\"Floppy\"/></Disks></TargetServer></Migration>", Encoding.Unicode);
+                Load(form, file);
+                Assert.Equal("Error exporting Plan XML (Please report log info to author).", Ui.Messages.Last());
+                Assert.Equal("(D:) 931.51: Free(931.51)", Ui.Get<Label>(form, "label2").Text);
+                Assert.DoesNotContain("\"Y\"", new Settings1().xmlplan);
             });
         }
 

@@ -26,7 +26,7 @@ namespace PlanForm.Tests
         {
             Ui.Run(form =>
             {
-                Ui.AddEntry(form, Ui.Get<ListView>(form, "listView1"), "Music", "1.5");
+                Ui.AddEntry(form, Ui.Get<ListView>(form, "listView1"), "Music & Films", "1.5");
                 // Typed after the entry was added, so only closing the window saves it.
                 Ui.Get<ComboBox>(form, "whsv1").Text = "oldserver";
             });
@@ -34,7 +34,7 @@ namespace PlanForm.Tests
             {
                 Assert.Equal("oldserver", Ui.Get<ComboBox>(form, "whsv1").Text);
                 ListViewItem item = Ui.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Single();
-                Assert.Equal(new[] { "Music", "1.5" }, new[] { item.SubItems[0].Text, item.SubItems[1].Text });
+                Assert.Equal(new[] { "Music & Films", "1.5" }, new[] { item.SubItems[0].Text, item.SubItems[1].Text });
             }, keep: true);
         }
     }
