@@ -30,6 +30,9 @@ namespace PlanForm.Tests
         static Ui()
         {
             if (Directory.Exists(tempRoot)) Directory.Delete(tempRoot, true);
+            // Where the folder it last showed is gone (such as one of tempRoot's), Mono's file dialog
+            // opens on the desktop folder, and takes no typed path if that is missing too.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Thread t = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
