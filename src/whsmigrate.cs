@@ -11,8 +11,6 @@ using System.Net;
 using RemoteSysInformation;
 using System.Xml.Serialization;
 using PlanForm.Properties;
-#region BG Enhancement Item 2
-#endregion
 
 
 namespace PlanForm 
@@ -62,10 +60,8 @@ namespace PlanForm
 
 		private string RichCopyLocation = @"C:\Program Files\Microsoft Rich Tools\RichCopy 4.0\RichCopy.exe";
 
-		#region BG Enhancement Item 3
 		BackgroundWorker backgroundWorker1 = new BackgroundWorker();
 		BackgroundWorker backgroundWorker2 = new BackgroundWorker();
-		#endregion
 		Settings1 config = new Settings1();
 		#endregion
 
@@ -482,11 +478,9 @@ namespace PlanForm
                 saveMigrationPlan(out polstring);
                 config.xmlplan = polstring;
                 config.Save();
-                #region BG Enhancement Item 5
                 // Dispose errors are ignored so closing the form cannot be blocked by them.
                 try { backgroundWorker1.Dispose(); } catch { }
                 try { backgroundWorker2.Dispose(); } catch { }
-                #endregion
             }
 
         private void whsmigrate_SizeChanged(object sender, EventArgs e)
@@ -580,7 +574,6 @@ namespace PlanForm
             private void whs2011_SelectedIndexChanged(object sender, EventArgs e)
             {
 
-                #region BG Enhancement Item 6
                 if ((backgroundWorker2 != null) && backgroundWorker2.IsBusy)
                 {
                     errorlog.errorMsg("Still working on prior task.", LogMode.Message);
@@ -616,7 +609,6 @@ namespace PlanForm
                         // responsive during the asynchronous operation.
                         System.Windows.Forms.Application.DoEvents();
 
-                    #endregion
                     // Background task has finished;
                     // Process the results.
                     diskList = (ArrayList)workresults2; // diskList is a list of lists
@@ -685,7 +677,6 @@ namespace PlanForm
 
             private void whsv1_SelectedIndexChangedOld(object sender, EventArgs e)
             {
-                #region BG Enhancement Item 7
                 if ((backgroundWorker1 != null) && backgroundWorker1.IsBusy)
                 {
                     errorlog.errorMsg("Still working on prior task.", LogMode.Message);
@@ -709,12 +700,10 @@ namespace PlanForm
                     else
                         BuildNetworkSharesListBox(ref listView1, backgroundWorker1);
                 } // start the worker
-                #endregion
             }
 
         private void whsv1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            #region BG Enhancement Item 7
             if ((backgroundWorker1 != null) && backgroundWorker1.IsBusy)
             {
                 errorlog.errorMsg("Still working on prior task.", LogMode.Message);
@@ -735,7 +724,6 @@ namespace PlanForm
                         AddDESharesToListBox(ref listView1, DEShares, backgroundWorker1);
                 }
             } // start the worker
-            #endregion
         }
 
 
