@@ -320,7 +320,7 @@ namespace PlanForm
                                                         // text, so logged commands always go through
                                                         // hideSecrets.
                                                         errorlog.errorMsgw("Beginning file copy: " + li.SubItems[0].Text + " " + hideSecrets(li.SubItems[1].Text), LogMode.LogEntry, backgroundWorker2);
-                                                        this.worktask2 = 5;
+                                                        this.worktask2 = (Int32)whsmigrate.Tasks.copyscript;
                                                         this.workresults2 = (Boolean)true;
 
                                                         // Every job runs under the login that last found a

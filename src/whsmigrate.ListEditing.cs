@@ -33,22 +33,22 @@ namespace PlanForm
 				{
 					switch (worktask2)
 					{
-						case 1:
+						case (int)Tasks.dirinfo:
 							workresults2 = (UInt64) e.Result;
 							break;
-						case 2:
+						case (int)Tasks.shareswhsv1:
 							workresults2 = (ArrayList) e.Result;
 							break;
-						case 3:
+						case (int)Tasks.shareswhs2011:
 							workresults2 = (ArrayList) e.Result;
 							break;
-						case 4:
+						case (int)Tasks.folders:
 							workresults2 = (ArrayList) e.Result;
 							break;
-						case 5:
+						case (int)Tasks.copyscript:
 							workresults2 = (bool) e.Result;
 							break;
-						case 6:
+						case (int)Tasks.network:
 							workresults2 = (ArrayList) e.Result;
 							break;
 						default: 

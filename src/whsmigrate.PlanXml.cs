@@ -169,16 +169,16 @@ namespace PlanForm {
                                 // default.
                                 switch (temp.InnerText) {
                                     case "Plan":
-                                        mplan.ModeOption = 1;
+                                        mplan.ModeOption = (int)ModeOption.Plan;
                                         break;
                                     case "Xcopy":
-                                        mplan.ModeOption = 2;
+                                        mplan.ModeOption = (int)ModeOption.RichCopy;
                                         break;
                                     case "BeyondCompare":
-                                        mplan.ModeOption = 3;
+                                        mplan.ModeOption = (int)ModeOption.BeyondCompare;
                                         break;
                                     case "Custom":
-                                        mplan.ModeOption = 4;
+                                        mplan.ModeOption = (int)ModeOption.Custom;
                                         break;
                                 }
                             }
@@ -411,19 +411,19 @@ namespace PlanForm {
                     // Set the Migration Mode
                     switch (mplan.ModeOption) {
                         // Plan...
-                        case 1:
+                        case (int)ModeOption.Plan:
                             radioButton1.Checked = true;
                             break;
                         // Xcopy mode...
-                        case 2:
+                        case (int)ModeOption.RichCopy:
                             radioButton2.Checked = true;
                             break;
                         // Beyond Compare mode...
-                        case 3:
+                        case (int)ModeOption.BeyondCompare:
                             radioButton4.Checked = true;
                             break;
                         //Custom mode...
-                        case 4:
+                        case (int)ModeOption.Custom:
                             radioButton3.Checked = true;
                             break;
                     }
@@ -487,10 +487,10 @@ namespace PlanForm {
                         // Type 4 becomes a network drive. Every other value, including 3, is shown
                         // as a local disk.
                         switch (tdisk.drivetype) {
-                            case 3:
+                            case (int)RemoteSysInformation.SysInfo.DriveTypes.Local_Disk:
                                 thisdrive.drivetype = RemoteSysInformation.SysInfo.DriveTypes.Local_Disk;
                                 break;
-                            case 4:
+                            case (int)RemoteSysInformation.SysInfo.DriveTypes.Network_Drive:
                                 thisdrive.drivetype = RemoteSysInformation.SysInfo.DriveTypes.Network_Drive;
                                 break;
                             default:

@@ -97,7 +97,7 @@ namespace PlanForm
                                     whsv1.Text,
                                     wmiAccountAccess,
                                     null};
-            worktask1 = 2;
+            worktask1 = (int)Tasks.shareswhsv1;
             backgroundWorker1.RunWorkerAsync(data);
             // The worker must finish before workresults1 is read, so this loop pumps window
             // messages until it is idle; the handlers detached above keep server-box changes from
@@ -212,7 +212,7 @@ namespace PlanForm
                          null,
                          wmiAccountAccess,
                          null};
-            worktask1 = 1;
+            worktask1 = (int)Tasks.dirinfo;
             thisview.CheckBoxes = false;
             progressBar1.Value = (50);
             progressBar1.Minimum = (0);
@@ -292,7 +292,7 @@ namespace PlanForm
                         null,
                         wmiAccountAccess,
                         null};
-            worktask1 = 1;
+            worktask1 = (int)Tasks.dirinfo;
             progressBar1.Value = (50);
             progressBar1.Minimum = (0);
             progressBar1.Maximum = (100);

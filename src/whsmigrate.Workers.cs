@@ -536,7 +536,7 @@ namespace PlanForm {
                     e.Cancel = false;
                     switch (task) {
                         /* DirSize */
-                        case 1:
+                        case (int)Tasks.dirinfo:
                             e.Result = 0;
                             // Sizing runs impersonating credentials[2] with password
                             // credentials[3] and an empty domain. The using block disposes the
@@ -547,28 +547,28 @@ namespace PlanForm {
                             }
                             break;
                         /* GetHostShares whs2008 */
-                        case 2:
+                        case (int)Tasks.shareswhsv1:
                             string host = (string)((Object[])e.Argument)[1];
                             e.Result = GetHostShares(host, false, worker, credentials);
                             break;
                         /* GetHostShares whs2011 */
-                        case 3:
+                        case (int)Tasks.shareswhs2011:
                             string host2 = (string)((Object[])e.Argument)[1];
                             e.Result = GetHostShares(host2, true, worker, credentials);
                             break;
                         /* Folder Info */
-                        case 4:
+                        case (int)Tasks.folders:
                             DirectoryInfo d2Stream = (DirectoryInfo)((Object[])e.Argument)[1];
                             e.Result = GetFolders(d2Stream, worker);
                             break;
                         /* Migration */
                         /* apply included action (MIGRATE INIT = 1, WHS2008 = 2, WHS2011 = 3, CUSTOM = 4) */
-                        case 5:
+                        case (int)Tasks.copyscript:
                             switch ((int)((Object[])e.Argument)[3]) {
-                                case 1:
+                                case (int)ModeOption.Plan:
                                     break;
                                 /* Windows Home Server 2008 */
-                                case 2:
+                                case (int)ModeOption.RichCopy:
                                     psi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                                     psi.FileName = this.RichCopyLocation;
                                     psi.Arguments = (string)((Object[])e.Argument)[1];
@@ -595,7 +595,7 @@ namespace PlanForm {
                                     }
                                     break;
                                 /* custom copy script */
-                                case 4:
+                                case (int)ModeOption.Custom:
                                     psi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                                     // CustomCopy.bat is expected next to the executable, and an
                                     // exit code of 0 is the only success.
@@ -608,13 +608,13 @@ namespace PlanForm {
                                     e.Result = p.ExitCode == 0;
                                     break;
                                 /* Beyond Compare Copy */
-                                case 3:
+                                case (int)ModeOption.BeyondCompare:
                                     e.Result = BeyondCompareHelper.CopyFiles((string)((Object[])e.Argument)[1]);
                                     break;
                             }
                             break;
                         /* get all computers on network */
-                        case 6:
+                        case (int)Tasks.network:
                             e.Result = GetComputersOnNetwork(worker);
                             break;
                     }
@@ -634,27 +634,27 @@ namespace PlanForm {
                 // that was passed to the worker.
                 switch (worktask1) {
                     /* DirSize */
-                    case 1:
+                    case (int)Tasks.dirinfo:
                         workresults1 = e.Result;
                         break;
                     /* GetHostShares whs2008 */
-                    case 2:
+                    case (int)Tasks.shareswhsv1:
                         workresults1 = (ArrayList)e.Result;
                         break;
                     /* GetHostShares whs2011 */
-                    case 3:
+                    case (int)Tasks.shareswhs2011:
                         workresults1 = (ArrayList)e.Result;
                         break;
                     /* Folder Info */
-                    case 4:
+                    case (int)Tasks.folders:
                         workresults1 = (ArrayList)e.Result;
                         break;
                     /* Migration */
-                    case 5:
+                    case (int)Tasks.copyscript:
                         workresults1 = (Boolean)e.Result;
                         break;
                     /* get all computers on network */
-                    case 6:
+                    case (int)Tasks.network:
                         workresults1 = (ArrayList)e.Result;
                         break;
                 }
@@ -709,33 +709,33 @@ namespace PlanForm {
                     e.Cancel = false;
                     switch (task) {
                         /* DirSize */
-                        case 1:
+                        case (int)Tasks.dirinfo:
                             DirectoryInfo dStream = (DirectoryInfo)((Object[])e.Argument)[1];
                             e.Result = DirSize(dStream, worker);
                             break;
                         /* GetHostShares whs2008 */
-                        case 2:
+                        case (int)Tasks.shareswhsv1:
                             string host = (string)((Object[])e.Argument)[1];
                             e.Result = GetHostShares(host, false, worker, credentials);
                             break;
                         /* GetHostShares whs2011 */
-                        case 3:
+                        case (int)Tasks.shareswhs2011:
                             string host2 = (string)((Object[])e.Argument)[1];
                             e.Result = GetHostShares(host2, true, worker, credentials);
                             break;
                         /* Folder Info */
-                        case 4:
+                        case (int)Tasks.folders:
                             DirectoryInfo d2Stream = (DirectoryInfo)((Object[])e.Argument)[1];
                             e.Result = GetFolders(d2Stream, worker);
                             break;
                         /* Migration */
                         /* apply included action (MIGRATE INIT = 1, WHS2008 = 2, WHS2011 = 3, CUSTOM = 4) */
-                        case 5:
+                        case (int)Tasks.copyscript:
                             switch ((int)((Object[])e.Argument)[3]) {
-                                case 1:
+                                case (int)ModeOption.Plan:
                                     break;
                                 /* Windows Home Server 2008 */
-                                case 2:
+                                case (int)ModeOption.RichCopy:
                                     psi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                                     psi.FileName = this.RichCopyLocation;
                                     psi.Arguments = (string)((Object[])e.Argument)[1];
@@ -759,7 +759,7 @@ namespace PlanForm {
                                     }
                                     break;
                                 /* custom copy script */
-                                case 4:
+                                case (int)ModeOption.Custom:
                                     psi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                                     psi.FileName = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\CustomCopy.bat";
                                     psi.Arguments = (string)((Object[])e.Argument)[1];
@@ -770,13 +770,13 @@ namespace PlanForm {
                                     e.Result = p.ExitCode == 0;
                                     break;
                                 /* Beyond Compare Copy */
-                                case 3:
+                                case (int)ModeOption.BeyondCompare:
                                     e.Result = BeyondCompareHelper.CopyFiles((string)((Object[])e.Argument)[1]);
                                     break;
                             }
                             break;
                         /* get all computers on network */
-                        case 6:
+                        case (int)Tasks.network:
                             e.Result = GetComputersOnNetwork(worker);
                             break;
                     }

@@ -447,7 +447,7 @@ namespace PlanForm
                     errorlog.errorMsg("Processor: " + Enum.GetName(typeof(RemoteSysInformation.SysInfo.CPU), arch), LogMode.LogEntry);
                     if (!File.Exists(config.RichCopyLocation))
                     {
-                        loc = FindCopyProgram(arch == 9 ? "RichCopy64.exe" : "RichCopy.exe");
+                        loc = FindCopyProgram(arch == (int)SysInfo.CPU.x64 ? "RichCopy64.exe" : "RichCopy.exe");
                         if (loc != "")
                         {
                             RichCopyLocation = loc;
@@ -600,7 +600,7 @@ namespace PlanForm
                     args[0] = Tasks.shareswhs2011;
                     args[1] = ((ComboBox)sender).Text;
                     args[2] = credent;
-                    worktask2 = 3;
+                    worktask2 = (int)Tasks.shareswhs2011;
                     backgroundWorker2.RunWorkerAsync(args);
                     // Blocks this handler until the worker finishes while still pumping messages,
                     // so the Stop button can set StopIT2.
