@@ -210,8 +210,8 @@ namespace PlanForm
 
                                             // Both login pairs go into data[2] with every job.
                                             String[] args = { this.whs2011userID.Text, this.adminpw.Text, this.whsuserID.Text, this.whsPW.Text };
-                                            data[0] = (Object)whsmigrate.Tasks.copyscript;
-                                            data[2] = (Object)args;
+                                            data[0] = whsmigrate.Tasks.copyscript;
+                                            data[2] = args;
                                             // RichCopy and Beyond Compare take their command
                                             // template from the copyscript box. Custom builds a
                                             // positional argument list for CustomCopy.bat: source,
@@ -221,7 +221,7 @@ namespace PlanForm
                                             // in the batch file.
                                             if (this.radioButton2.Checked == true)
                                             {
-                                                data[3] = (Object)whsmigrate.ModeOption.RichCopy;
+                                                data[3] = whsmigrate.ModeOption.RichCopy;
                                                 targetpath = this.copyscript.Text;
                                                 newli.SubItems[0].Text = "RichCopy";
 
@@ -229,7 +229,7 @@ namespace PlanForm
                                             else
                                                 if (this.radioButton3.Checked == true)
                                                 {
-                                                    data[3] = (Object)whsmigrate.ModeOption.Custom;
+                                                    data[3] = whsmigrate.ModeOption.Custom;
                                                     targetpath = "\"" + li.SubItems[0].Text + "\"";
 
                                                     targetpath += " \"" + this.whsuserID.Text + "\"";
@@ -248,7 +248,7 @@ namespace PlanForm
                                                 else
                                                     if (this.radioButton4.Checked == true)
                                                     {
-                                                        data[3] = (Object)whsmigrate.ModeOption.BeyondCompare;
+                                                        data[3] = whsmigrate.ModeOption.BeyondCompare;
                                                         targetpath = this.copyscript.Text;
                                                         newli.SubItems[0].Text = "Beyond Compare";
                                                     }
@@ -257,7 +257,7 @@ namespace PlanForm
                                                     {
                                                         // Plan mode should not reach here. Its job is still
                                                         // listed, but running it does nothing.
-                                                        data[3] = (Object)whsmigrate.ModeOption.Plan;
+                                                        data[3] = whsmigrate.ModeOption.Plan;
                                                         targetpath = "";
                                                         newli.SubItems[0].Text = "Plan Only - Shoudn't be here!";
                                                         newli.SubItems[1].Text = targetpath;
@@ -314,14 +314,14 @@ namespace PlanForm
                                                     {
                                                         // The command text comes from the dialog row, so any
                                                         // edit made there is what actually runs.
-                                                        data[1] = (Object)li.SubItems[1].Text;
+                                                        data[1] = li.SubItems[1].Text;
 
                                                         // The custom command carries passwords in clear
                                                         // text, so logged commands always go through
                                                         // hideSecrets.
                                                         errorlog.errorMsgw("Beginning file copy: " + li.SubItems[0].Text + " " + hideSecrets(li.SubItems[1].Text), LogMode.LogEntry, backgroundWorker2);
                                                         this.worktask2 = (Int32)whsmigrate.Tasks.copyscript;
-                                                        this.workresults2 = (Boolean)true;
+                                                        this.workresults2 = true;
 
                                                         // Every job runs under the login that last found a
                                                         // target path in the loop above.
@@ -361,18 +361,18 @@ namespace PlanForm
                                                                         switch (Math.Abs(p.ExitCode))
                                                                         {
                                                                             case 0:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 break;
                                                                             case 1073741819:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 errorlog.errorMsg("Cancelled by user.", LogMode.Both);
                                                                                 break;
                                                                             case 1073741510:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 errorlog.errorMsg("Cancelled by user.", LogMode.Both);
                                                                                 break;
                                                                             default:
-                                                                                workresults2 = (p.ExitCode == 0) ? true : false;
+                                                                                workresults2 = p.ExitCode == 0;
                                                                                 break;
                                                                         }
                                                                     }
@@ -396,18 +396,18 @@ namespace PlanForm
                                                                         switch (Math.Abs(p.ExitCode))
                                                                         {
                                                                             case 0:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 break;
                                                                             case 1073741819:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 errorlog.errorMsg("Cancelled by user.", LogMode.Both);
                                                                                 break;
                                                                             case 1073741510:
-                                                                                workresults2 = (Boolean)true;
+                                                                                workresults2 = true;
                                                                                 errorlog.errorMsg("Cancelled by user.", LogMode.Both);
                                                                                 break;
                                                                             default:
-                                                                                workresults2 = (p.ExitCode == 0) ? true : false;
+                                                                                workresults2 = p.ExitCode == 0;
                                                                                 break;
                                                                         }
                                                                     }
@@ -515,7 +515,7 @@ namespace PlanForm
             Object[] data = new Object[4] { whsmigrate.Tasks.network, "", args, null };
             this.worktask1 = (Int32)whsmigrate.Tasks.network;
             this.workresults1 = null;
-            backgroundWorker1.RunWorkerAsync((Object)data);
+            backgroundWorker1.RunWorkerAsync(data);
 
             ArrayList serverlist = new ArrayList();
 
@@ -544,8 +544,8 @@ namespace PlanForm
                 serverlist = (ArrayList)this.workresults1;
                 foreach (String nc in serverlist)
                 {
-                    whsv1.Items.Add((Object)nc);
-                    whs2011.Items.Add((Object)nc);
+                    whsv1.Items.Add(nc);
+                    whs2011.Items.Add(nc);
 
                 }
 
@@ -586,7 +586,7 @@ namespace PlanForm
             Object[] data = new Object[4] { whsmigrate.Tasks.network, "", args, null };
             this.worktask2 = (Int32)whsmigrate.Tasks.network;
             this.workresults2 = null;
-            backgroundWorker2.RunWorkerAsync((Object)data);
+            backgroundWorker2.RunWorkerAsync(data);
 
             ArrayList serverlist = new ArrayList();
 
@@ -613,8 +613,8 @@ namespace PlanForm
                 serverlist = (ArrayList)this.workresults2;
                 foreach (String nc in serverlist)
                 {
-                    whs2011.Items.Add((Object)nc);
-                    whsv1.Items.Add((Object)nc);
+                    whs2011.Items.Add(nc);
+                    whsv1.Items.Add(nc);
 
                 }
 
@@ -887,7 +887,7 @@ namespace PlanForm
                             target.LargeImageList.Images[target.Items[index].ImageIndex] = PlanForm.Properties.Resources.check32;
                             target.SmallImageList.Images[target.Items[index].ImageIndex] = PlanForm.Properties.Resources.check16;
 
-                            target.Items[index].SubItems[0].Tag = (Object)true;
+                            target.Items[index].SubItems[0].Tag = true;
                             // Rewrites a source path on the old server (\\ plus its whole name plus
                             // \) to the new server, ignoring case. For example, with whsv1 "OLDSRV"
                             // and whs2011 "NEWSRV", "\\oldsrv\Photos" becomes "\\NEWSRV\Photos".

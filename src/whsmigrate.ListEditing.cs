@@ -599,7 +599,7 @@ namespace PlanForm
 											// 2000398934016 bytes shows as "1863.02". The "#.##"
 											// format prints nothing for zero and ".5" for one
 											// half.
-											thislabel.Text = "(" + targetDrive.name + ") " + string.Format("{0:#.##}", (double)(totalsize / 1073741824.0)) + ": Free(" + string.Format("{0:#.##}", (double)(totalfree / 1073741824.0)) + ")" ;
+											thislabel.Text = "(" + targetDrive.name + ") " + string.Format("{0:#.##}", totalsize / 1073741824.0) + ": Free(" + string.Format("{0:#.##}", totalfree / 1073741824.0) + ")" ;
 										}
 									}
 								}
@@ -616,7 +616,7 @@ namespace PlanForm
 									{
 										if (((ListView) thislabel.Tag).Name == draggedFrom)
 										{
-											thislabel.Text = "(" + sourceDrive.name + ") " + string.Format("{0:#.##}", (double)(sourceDrive.size / 1073741824.0)) + ": Free(" + string.Format("{0:#.##}", (double)(sourceDrive.freespace / 1073741824.0)) + ")" ;
+											thislabel.Text = "(" + sourceDrive.name + ") " + string.Format("{0:#.##}", sourceDrive.size / 1073741824.0) + ": Free(" + string.Format("{0:#.##}", sourceDrive.freespace / 1073741824.0) + ")" ;
 										}
 									}
 								}

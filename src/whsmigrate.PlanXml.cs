@@ -513,7 +513,7 @@ namespace PlanForm {
                             }
                             // Bytes are shown as GB with up to two decimals. For example,
                             // 1610612736 / 1073741824 = 1.5 and shows as "1.5".
-                            setupNewEntry(ref tview, ref viewitem, folder.path, string.Format("{0:#.##}",(double)((double)folder.fauxsize / 1073741824.0)));
+                            setupNewEntry(ref tview, ref viewitem, folder.path, string.Format("{0:#.##}",folder.fauxsize / 1073741824.0));
                         }
                         li++;
                     }
@@ -530,7 +530,7 @@ namespace PlanForm {
                     } else {
                         viewitem.SubItems[0].Tag = false;
                     }
-                    setupNewEntry(ref sview, ref viewitem, folder.path, string.Format("{0:#.##}", (double)((double)folder.fauxsize / 1073741824.0)));
+                    setupNewEntry(ref sview, ref viewitem, folder.path, string.Format("{0:#.##}", folder.fauxsize / 1073741824.0));
                 }
 
                 // update the config memory..
@@ -736,7 +736,7 @@ namespace PlanForm {
             viewitem.Tag = foldersize;
             // "#.##" gives "" for 0, so the next line shows "0" instead of an empty size. For
             // example, 536870912 bytes shows as ".5".
-            viewitem.SubItems[1].Text = String.Format("{0:#.##}",((double)(foldersize / 1073741824.0)));
+            viewitem.SubItems[1].Text = String.Format("{0:#.##}",foldersize / 1073741824.0);
             if (viewitem.SubItems[1].Text == "") viewitem.SubItems[1].Text = "0";
             int tempsize = listView1.Columns[0].Width;
             listView1.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);

@@ -473,7 +473,7 @@ namespace PlanForm
                     listView1.SelectedItems[0].SubItems[1].Text = string.Format("{0:#.##}", (size));
                     // The size is typed in gibibytes and stored in Tag as bytes, e.g. 1.5 gives
                     // 1610612736. The name changes only when the size parses.
-                    listView1.SelectedItems[0].Tag = (double)(1024.0 * 1024.0 * 1024.0 * size);
+                    listView1.SelectedItems[0].Tag = 1024.0 * 1024.0 * 1024.0 * size;
                     string xmlplan = "";
                     saveMigrationPlan(out xmlplan);
                     config.xmlplan = xmlplan;

@@ -296,7 +296,7 @@ namespace PlanForm
         }
 			private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
 			{
-				lvwColumnSorter = (ListViewColumnSorter)((ListView)listView1).ListViewItemSorter;
+				lvwColumnSorter = (ListViewColumnSorter)listView1.ListViewItemSorter;
 				// Column 0 sorts alphabetically; the other columns are sorted by the sorter's
 				// non-alpha rule.
 				lvwColumnSorter.Alpha = (e.Column == 0);
