@@ -473,7 +473,6 @@ namespace PlanForm
             // Clears the designer's default file name so the dialog opens with an empty name box.
             if (openFileDialog1.FileName == "openFileDialog1") openFileDialog1.FileName = "";
             openFileDialog1.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
-            MigrationPlan mp1 = new MigrationPlan();
             if (DialogResult.OK == openFileDialog1.ShowDialog())
             {
                 String xml = "";
@@ -517,7 +516,7 @@ namespace PlanForm
             this.workresults1 = null;
             backgroundWorker1.RunWorkerAsync(data);
 
-            ArrayList serverlist = new ArrayList();
+            ArrayList serverlist;
 
             while (backgroundWorker1.IsBusy)
             {
@@ -588,7 +587,7 @@ namespace PlanForm
             this.workresults2 = null;
             backgroundWorker2.RunWorkerAsync(data);
 
-            ArrayList serverlist = new ArrayList();
+            ArrayList serverlist;
 
             while (backgroundWorker2.IsBusy)
             {
@@ -657,7 +656,7 @@ namespace PlanForm
             {
                 altPW = au.altPW.Text;
                 altUser = au.altUser.Text;
-                String xml = "";
+                String xml;
                 saveMigrationPlan(out xml);
                 config.xmlplan = xml;
                 config.Save();
@@ -854,8 +853,7 @@ namespace PlanForm
         private void resetPlan_Click(object sender, EventArgs e)
         {
             this.SizeChanged -= new EventHandler(whsmigrate_SizeChanged);
-            String defaultPlanxml = PlanForm.Properties.Resources.DefaultPlan;
-            loadMigrationPlan(defaultPlanxml);
+            loadMigrationPlan(PlanForm.Properties.Resources.DefaultPlan);
             this.SizeChanged += new EventHandler(whsmigrate_SizeChanged);
             whsmigrate_SizeChanged(sender, e);
         }
@@ -897,7 +895,7 @@ namespace PlanForm
                             }
 
                             target.Refresh();
-                            String xml = "";
+                            String xml;
                             saveMigrationPlan(out xml);
                             config.xmlplan = xml;
                             config.Save();

@@ -263,7 +263,7 @@ namespace PlanForm
 							}
 							// The plan is saved after the dialog closes whether or not OK was
 							// pressed.
-							string xmlstring = "";
+							string xmlstring;
 							saveMigrationPlan(out xmlstring);		// save current state of lists to xml
 							config.xmlplan = xmlstring;
 							config.Save();
@@ -296,7 +296,7 @@ namespace PlanForm
 						if (thisresult == DialogResult.OK)
 						{
 							setupNewEntry(ref thislistview, ref newitem, EU.newname.Text , EU.newsize.Text);
-							string xmlstring = "";
+							string xmlstring;
 							saveMigrationPlan(out xmlstring);		// save current state of lists to xml
 							config.xmlplan = xmlstring;
 							config.Save();
@@ -323,7 +323,6 @@ namespace PlanForm
 			{
 				newitem.ToolTipText = "";
 			}
-			newsize = 0.0;
 			if ((double.TryParse("0" + unewsize, out newsize)))
 			{
 				newitem.SubItems[1].Text = unewsize;
@@ -407,7 +406,7 @@ namespace PlanForm
 								}
 								thislistview.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);	// header autosize
 							}
-							string xmlstring = "";
+							string xmlstring;
 							saveMigrationPlan(out xmlstring);		// save current state of lists to xml
 							config.xmlplan = xmlstring;
 							config.Save();
@@ -641,7 +640,7 @@ namespace PlanForm
 						// MouseDown.
 						draggedFrom = "";
                         draggedTo = "";
-						string xmlstring = "";
+						string xmlstring;
 						saveMigrationPlan(out xmlstring);		// save current state of lists to xml
 						config.xmlplan = xmlstring;
 						config.Save();
@@ -659,8 +658,7 @@ namespace PlanForm
 		{
 			int visibleviews = 0;
 			int height = 0;
-			ListView foundit = new ListView();
-			foundit = null; // indicates we could not find first hidden view
+			ListView foundit = null; // indicates we could not find first hidden view
 			foreach ( Control thiscontrol in Controls)
 			{
 				// The first hidden disk view, other than listview1 and listview17, is the one
@@ -686,8 +684,7 @@ namespace PlanForm
 			if (foundit != null)
 			{
 				foundit.Visible = true;
-				SysInfo.LogicalDrive foundme = new SysInfo.LogicalDrive();
-				foundme = (SysInfo.LogicalDrive) foundit.Tag;
+				SysInfo.LogicalDrive foundme = (SysInfo.LogicalDrive) foundit.Tag;
 				foundme.label.Text = "WHS 2011"; // default temp label
 				whsmigrate_SizeChanged(sender, e);	// this resets size of everything
 			}
@@ -700,7 +697,7 @@ namespace PlanForm
 		{
 			int visibleviews = 0;
 			ListView foundit = null;
-			Label foundlabel = new Label();
+			Label foundlabel;
 			foreach ( Control thiscontrol in Controls)
 			{
 				if ((thiscontrol.GetType() == typeof(System.Windows.Forms.ListView)) && (thiscontrol.Name.ToLower() != "listview1"))

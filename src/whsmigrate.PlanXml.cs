@@ -104,9 +104,7 @@ namespace PlanForm {
                     ListView thatview = (ListView)thislistcontrol;
                     //Is it not the source server list...
                     if ((thatview.Name.ToLower() != "listview1") && (thatview.Visible == true)) {
-                        RemoteSysInformation.SysInfo.LogicalDrive thisdrive = new RemoteSysInformation.SysInfo.LogicalDrive();
-
-                        thisdrive = (RemoteSysInformation.SysInfo.LogicalDrive)thatview.Tag;
+                        RemoteSysInformation.SysInfo.LogicalDrive thisdrive = (RemoteSysInformation.SysInfo.LogicalDrive)thatview.Tag;
                         // The drive type is stored by enum name with "_" turned into spaces, for
                         // example Local_Disk becomes "Local Disk". The reader reverses this before
                         // Enum.Parse.
@@ -390,7 +388,7 @@ namespace PlanForm {
         /// </summary>
         /// <param name="xmlplan">The migration export.</param>
         void loadMigrationPlan(string xmlplan) {
-            MigrationPlan mplan = new MigrationPlan();
+            MigrationPlan mplan;
             buildMigrationPlan(xmlplan, out mplan);
             // A text that is not a readable plan leaves the current plan as it is.
             if (mplan == null) return;
@@ -453,8 +451,7 @@ namespace PlanForm {
                             // Every drive view and its label are hidden here. Views that no disk
                             // fills stay hidden and are left out of the next export.
                             thislistcontrol.Visible = false;
-                            RemoteSysInformation.SysInfo.LogicalDrive thisdrive = new RemoteSysInformation.SysInfo.LogicalDrive();
-                            thisdrive = (RemoteSysInformation.SysInfo.LogicalDrive)thislistcontrol.Tag;
+                            RemoteSysInformation.SysInfo.LogicalDrive thisdrive = (RemoteSysInformation.SysInfo.LogicalDrive)thislistcontrol.Tag;
                             Label thislabel = thisdrive.label;
                             thislabel.Visible = false;
                             thislabel.Text = "WHS 2011";
@@ -466,8 +463,8 @@ namespace PlanForm {
 
                 // Iterate over the diskdrives
                 int li = 0;
-                ListView tview = new ListView();
-                Disk tdisk = new Disk();
+                ListView tview;
+                Disk tdisk;
                 foreach (string tkey in ckey) {
 
                     // Disks fill listView2, listView3 and so on in key order. li only advances
@@ -644,7 +641,7 @@ namespace PlanForm {
             }
             stop.Visible = true;
             StopIT = false;
-            System.Collections.ArrayList folderlist = new System.Collections.ArrayList();
+            System.Collections.ArrayList folderlist;
             progressBar1.Value = 0; progressBar1.Minimum = 0; progressBar1.Maximum = 100;
             // The credential order is target user, target password, source user, source password.
             // The worker reads them by position.

@@ -67,11 +67,11 @@ namespace PlanForm
 
         void BuildNetworkSharesListBox(ref ListView listView1, BackgroundWorker worker)
         {
-            ImageList imglst1 = new ImageList();
-            ImageList imglst2 = new ImageList();
+            ImageList imglst1;
+            ImageList imglst2;
             int increase;
             stop.Visible = false;
-            string xmlplan = "";
+            string xmlplan;
             StopIT = false;
             infotext1.Text = "";
 
@@ -85,7 +85,7 @@ namespace PlanForm
             listView1.View = View.Details;
             listView1.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
             listView1.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
-            ArrayList DEShares = new ArrayList();
+            ArrayList DEShares;
             progressBar1.Value = (0);
             progressBar1.Minimum = (0);
             progressBar1.Maximum = (100);
@@ -149,7 +149,6 @@ namespace PlanForm
             stop.Visible = false;
             StopIT = false;
             progressBar1.Value = (100);
-            xmlplan = "";
             // The plan is saved after every rebuild so the settings match what the list shows.
             saveMigrationPlan(out xmlplan);
             config.xmlplan = xmlplan;
@@ -175,7 +174,7 @@ namespace PlanForm
             ImageList imglst2 = new ImageList();
             int increase;
             stop.Visible = false;
-            string xmlplan = "";
+            string xmlplan;
             StopIT = false;
             infotext1.Text = "";
 
@@ -274,7 +273,7 @@ namespace PlanForm
             ImageList imglst2 = thisview.SmallImageList;
             int increase;
             stop.Visible = false;
-            string xmlplan = "";
+            string xmlplan;
             StopIT = false;
             infotext1.Text = "";
 
@@ -333,7 +332,6 @@ namespace PlanForm
             progressBar1.Value = (100);
 
             whsmigrate_SizeChanged(new object(), new EventArgs());
-            xmlplan = "";
             saveMigrationPlan(out xmlplan);
             config.xmlplan = xmlplan;
             config.Save();
@@ -405,10 +403,8 @@ namespace PlanForm
             thisview.Columns[0].Text = thisdrive.volumename;
             // A blank volume name is shown as "(none)" so the header is never empty.
             if (thisview.Columns[0].Text.Trim() == "") thisview.Columns[0].Text = "(none)";
-            double thissize = 0;
-            double thisfreespace = 0;
-            thissize = thisdrive.size / (1024.0 * 1024.0*1024.0);
-            thisfreespace = thisdrive.freespace / (1024.0 * 1024.0*1024.0);
+            double thissize = thisdrive.size / (1024.0 * 1024.0*1024.0);
+            double thisfreespace = thisdrive.freespace / (1024.0 * 1024.0*1024.0);
             // Shows the drive name, then size and free space in gibibytes, e.g. "(E:) 931.51:
             // Free(120.5)".
             thislabel.Text = "(" + thisdrive.name 
@@ -438,7 +434,7 @@ namespace PlanForm
             Label thislabel = (Label)sender;
             // The handler detaches itself while running and reattaches at the end.
             thislabel.MouseHover -= thislabel_MouseHover;
-            sysInfo.LogicalDrive thisdrive = new sysInfo.LogicalDrive();
+            sysInfo.LogicalDrive thisdrive;
             if (((Label)sender).Tag != null)
             {
                 ListView thisview = (ListView)thislabel.Tag;
@@ -474,7 +470,7 @@ namespace PlanForm
                     // The size is typed in gibibytes and stored in Tag as bytes, e.g. 1.5 gives
                     // 1610612736. The name changes only when the size parses.
                     listView1.SelectedItems[0].Tag = 1024.0 * 1024.0 * 1024.0 * size;
-                    string xmlplan = "";
+                    string xmlplan;
                     saveMigrationPlan(out xmlplan);
                     config.xmlplan = xmlplan;
                     config.Save();
@@ -490,12 +486,9 @@ namespace PlanForm
         {
             Label thislabel = (Label)sender;
             ListView thisview = (ListView)thislabel.Tag;
-            sysInfo.LogicalDrive thisdrive = new sysInfo.LogicalDrive();
-            thisdrive = (sysInfo.LogicalDrive)thisview.Tag;
-            double szdbl = 0;
-            double freedbl = 0;
-            szdbl = thisdrive.size / (1024.0 * 1024.0 * 1024.0);
-            freedbl = thisdrive.freespace / (1024.0 * 1024.0 * 1024.0);
+            sysInfo.LogicalDrive thisdrive = (sysInfo.LogicalDrive)thisview.Tag;
+            double szdbl = thisdrive.size / (1024.0 * 1024.0 * 1024.0);
+            double freedbl = thisdrive.freespace / (1024.0 * 1024.0 * 1024.0);
             DriveSpecs dgf = new DriveSpecs();
             dgf.diskInventory.DataError += new DataGridViewDataErrorEventHandler(diskInventory_DataError);
             // A drive name is preselected when the letter list holds it.
@@ -634,7 +627,7 @@ namespace PlanForm
                         thisdrive.drivesInUSe = thisencode.GetString(thisstream.ToArray());
                         thisview.Tag = thisdrive;
                         thislabel.Tag = thisview;
-                        string xmlplan = "";
+                        string xmlplan;
                         saveMigrationPlan(out xmlplan);
                         config.xmlplan = xmlplan;
                         config.Save();
@@ -678,7 +671,7 @@ namespace PlanForm
                     double newsize;
                     if (double.TryParse("0" + eform.newsize.Text, out newsize))
                         thisview.SelectedItems[0].Tag = 1024 * 1024 * 1024.0 * newsize;
-                    string xmlplan = "";
+                    string xmlplan;
                     saveMigrationPlan(out xmlplan);
                     config.xmlplan = xmlplan;
                     config.Save();

@@ -293,8 +293,7 @@ namespace PlanForm {
 
 
 
-                    int i = 0;
-                    i = oc.ToLower().IndexOf("total files listed");
+                    int i = oc.ToLower().IndexOf("total files listed");
 
                     if (i > 0) {
                         ress = oc.ToLower().Substring(i + 30).Replace(".", "").Replace(",", "").Replace("file(s)", "").Replace("bytes", "").Trim().Split('\r', '\n');

@@ -106,10 +106,10 @@ namespace PlanForm
                 {
                     string lname = tmp[key].ToString();
                     Control c = this.Controls[lname];
-                    int x = 0, y = 0;
                     // Lays the lists out three to a row. For example, listNum 4 gives row y = 1
                     // and column x = 1.
-                    y = Math.DivRem(listNum, 3, out x);
+                    int x;
+                    int y = Math.DivRem(listNum, 3, out x);
                     c.Size = new Size(listSize.Width, listSize.Height);
                     // With width 300 and hSpace 4, column 1 starts 304 pixels right of startPos.X.
                     // Each row is vSpace plus the list height below the previous one, which leaves
@@ -461,8 +461,7 @@ namespace PlanForm
                     copyscript.Text = scriptdefault;
                 }
                 this.SizeChanged += new System.EventHandler(whsmigrate_SizeChanged);
-                string tmp = config.xmlplan;
-                loadMigrationPlan(tmp);
+                loadMigrationPlan(config.xmlplan);
                 whsmigrate_SizeChanged(sender, e);
                 errorlog.errorMsg("Initialized migration tool.", LogMode.LogEntry);
             }
@@ -535,13 +534,12 @@ namespace PlanForm
             private string FindCopyProgram(string prog)
             {
                 string foundIt = "";
-                string[] PFdirs = new string[0];
                 // Matches every C:\Program Files* folder, so both 32-bit and 64-bit install
                 // folders are searched.
-                PFdirs = System.IO.Directory.GetDirectories(@"C:\", @"Program Files*.*");
+                string[] PFdirs = System.IO.Directory.GetDirectories(@"C:\", @"Program Files*.*");
                 foreach (string pd in PFdirs)
                 {
-                    string[] dir = new string[0];
+                    string[] dir;
                     // The search goes two levels below each Program Files folder and returns the
                     // first match. An error inside one Program Files folder is logged and the next
                     // folder is tried.
@@ -588,7 +586,7 @@ namespace PlanForm
                     infotext2.Text = "";
                     stop2.Visible = true;
                     StopIT2 = false;
-                    ArrayList diskList = new ArrayList();
+                    ArrayList diskList;
                     progressBar2.Value = 0;
                     progressBar2.Minimum = 0;
                     progressBar2.Maximum = 100;
@@ -687,7 +685,7 @@ namespace PlanForm
                     localinfo.Get(Dns.GetHostName());
                     if (setSourceScenario.Checked)
                     {
-                        ArrayList DEShares = new ArrayList();
+                        ArrayList DEShares;
                         FindDEShares(out DEShares);
                         if (DEShares.Count > 0)
                             BuildDESharesListBox(ref listView1, DEShares, backgroundWorker1);
@@ -718,7 +716,7 @@ namespace PlanForm
                 BuildNetworkSharesListBox(ref listView1, backgroundWorker1);
                 if (setSourceScenario.Checked)
                 {
-                    ArrayList DEShares = new ArrayList();
+                    ArrayList DEShares;
                     FindDEShares(out DEShares);
                     if (DEShares.Count > 0)
                         AddDESharesToListBox(ref listView1, DEShares, backgroundWorker1);
