@@ -133,9 +133,9 @@ namespace PlanForm
                             l.Refresh();
                             // The plan is saved to config at once, so the unmark survives a
                             // restart without a separate save.
-                            string sz;
-                            saveMigrationPlan(out sz);
-                            config.xmlplan = sz;
+                            string xmlplan;
+                            saveMigrationPlan(out xmlplan);
+                            config.xmlplan = xmlplan;
                             config.Save();
                         }
                         // The method returns after the first focused ListView even when nothing is

@@ -118,7 +118,7 @@ namespace PlanForm
                                         {
 
                                             ListViewItem newli = new ListViewItem(new string[2] { "", "" });
-                                            String targetpath = "";
+                                            String command = "";
 
                                             String tovolume = "";
                                             DirectoryInfo dest = null;
@@ -222,7 +222,7 @@ namespace PlanForm
                                             if (this.radioButton2.Checked == true)
                                             {
                                                 data[3] = whsmigrate.ModeOption.RichCopy;
-                                                targetpath = this.copyscript.Text;
+                                                command = this.copyscript.Text;
                                                 newli.SubItems[0].Text = "RichCopy";
 
                                             }
@@ -230,18 +230,18 @@ namespace PlanForm
                                                 if (this.radioButton3.Checked == true)
                                                 {
                                                     data[3] = whsmigrate.ModeOption.Custom;
-                                                    targetpath = "\"" + li.SubItems[0].Text + "\"";
+                                                    command = "\"" + li.SubItems[0].Text + "\"";
 
-                                                    targetpath += " \"" + this.whsuserID.Text + "\"";
-                                                    targetpath += " \"" + this.whsPW.Text + "\"";
-                                                    targetpath += " \"" + System.Net.Dns.GetHostName() + "\"";
-                                                    targetpath += " \"" + dest.FullName + "\"";
-                                                    targetpath += " \"" + this.whs2011userID.Text + "\"";
-                                                    targetpath += " \"" + this.adminpw.Text + "\"";
-                                                    targetpath += " \"" + this.whs2011.Text + "\"";
+                                                    command += " \"" + this.whsuserID.Text + "\"";
+                                                    command += " \"" + this.whsPW.Text + "\"";
+                                                    command += " \"" + System.Net.Dns.GetHostName() + "\"";
+                                                    command += " \"" + dest.FullName + "\"";
+                                                    command += " \"" + this.whs2011userID.Text + "\"";
+                                                    command += " \"" + this.adminpw.Text + "\"";
+                                                    command += " \"" + this.whs2011.Text + "\"";
                                                     // li belongs to c, so this is the same drive Tag as
                                                     // the target list.
-                                                    targetpath += " \"" + ((RemoteSysInformation.SysInfo.LogicalDrive)li.ListView.Tag).name + "\"";
+                                                    command += " \"" + ((RemoteSysInformation.SysInfo.LogicalDrive)li.ListView.Tag).name + "\"";
                                                     newli.SubItems[0].Text = "Custom";
 
                                                 }
@@ -249,7 +249,7 @@ namespace PlanForm
                                                     if (this.radioButton4.Checked == true)
                                                     {
                                                         data[3] = whsmigrate.ModeOption.BeyondCompare;
-                                                        targetpath = this.copyscript.Text;
+                                                        command = this.copyscript.Text;
                                                         newli.SubItems[0].Text = "Beyond Compare";
                                                     }
 
@@ -258,9 +258,9 @@ namespace PlanForm
                                                         // Plan mode should not reach here. Its job is still
                                                         // listed, but running it does nothing.
                                                         data[3] = whsmigrate.ModeOption.Plan;
-                                                        targetpath = "";
+                                                        command = "";
                                                         newli.SubItems[0].Text = "Plan Only - Shoudn't be here!";
-                                                        newli.SubItems[1].Text = targetpath;
+                                                        newli.SubItems[1].Text = command;
                                                     }
                                             // Placeholder substitution: %frompath% becomes the
                                             // full source, %topath% becomes tovolume, and
@@ -268,21 +268,21 @@ namespace PlanForm
                                             // "%frompath% %topath%\%tofolder%" with source
                                             // "\\old\Photos" and tovolume "D:\ServerFolders" gives
                                             // "\\old\Photos D:\ServerFolders\Photos".
-                                            targetpath = targetpath.Replace("%frompath%", li.SubItems[0].Text);
-                                            targetpath = targetpath.Replace("%topath%", tovolume);
+                                            command = command.Replace("%frompath%", li.SubItems[0].Text);
+                                            command = command.Replace("%topath%", tovolume);
                                             if (((RemoteSysInformation.SysInfo.LogicalDrive)c.Tag).drivetype == SysInfo.DriveTypes.Network_Drive)
                                             {
                                                 // On a network drive the whole "%tofolder%\" is
                                                 // removed, so the copy lands at the drive root
                                                 // instead of a subfolder.
-                                                targetpath = targetpath.Replace("%tofolder%\\", "");
+                                                command = command.Replace("%tofolder%\\", "");
                                             }
                                             else
                                             {
-                                                targetpath = targetpath.Replace("%tofolder%", Path.GetFileName(li.SubItems[0].Text));
+                                                command = command.Replace("%tofolder%", Path.GetFileName(li.SubItems[0].Text));
                                             }
 
-                                            newli.SubItems[1].Text = targetpath;
+                                            newli.SubItems[1].Text = command;
                                             newli.Checked = true;
                                             CCF.listView1.Items.Add(newli);
 
@@ -292,19 +292,19 @@ namespace PlanForm
                                     // Jobs run only when at least one folder was added and the
                                     // dialog was not cancelled. Items the user unchecks in the
                                     // dialog are skipped.
-                                    bool truth1 = false;
+                                    bool runJobs = false;
                                     if (CCF.listView1.Items.Count > 0)
                                     {
-                                        truth1 = true;
+                                        runJobs = true;
                                         CCF.listView1.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
                                         if (DialogResult.Cancel == CCF.ShowDialog())
                                         {
                                             errorlog.errorMsg("Copy operations cancelled by user.", LogMode.Message);
-                                            truth1 = false;
+                                            runJobs = false;
                                         }
 
                                     }
-                                    if (truth1)
+                                    if (runJobs)
                                         foreach (ListViewItem li in CCF.listView1.Items)
                                         {
                                             if (li.Checked == true)
@@ -541,10 +541,10 @@ namespace PlanForm
                 this.whsv1.Text = "";
 
                 serverlist = (ArrayList)this.workresults1;
-                foreach (String nc in serverlist)
+                foreach (String name in serverlist)
                 {
-                    whsv1.Items.Add(nc);
-                    whs2011.Items.Add(nc);
+                    whsv1.Items.Add(name);
+                    whs2011.Items.Add(name);
 
                 }
 
@@ -610,10 +610,10 @@ namespace PlanForm
                 this.whsv1.Text = "";
 
                 serverlist = (ArrayList)this.workresults2;
-                foreach (String nc in serverlist)
+                foreach (String name in serverlist)
                 {
-                    whs2011.Items.Add(nc);
-                    whsv1.Items.Add(nc);
+                    whs2011.Items.Add(name);
+                    whsv1.Items.Add(name);
 
                 }
 
@@ -716,18 +716,18 @@ namespace PlanForm
         /// </summary>
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ListView listview1 = new ListView();
+            ListView thisview = new ListView();
             foreach (Control c in this.Controls)
                 if (c.GetType() == typeof(ListView))
                 {
                     if (c.Focused)
                     {
-                        listview1 = (ListView)c;
+                        thisview = (ListView)c;
                         break;
                     }
                 }
 
-            DirectoryInfo path = new DirectoryInfo(listview1.SelectedItems[0].SubItems[0].Text + @"\");
+            DirectoryInfo path = new DirectoryInfo(thisview.SelectedItems[0].SubItems[0].Text + @"\");
             // Same three-login probe as go_Click. The folder is then opened under whichever login
             // could see it.
             using (Impersonator imp = new Impersonator(this.whs2011userID.Text, "", this.adminpw.Text))

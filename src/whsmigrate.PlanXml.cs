@@ -584,7 +584,7 @@ namespace PlanForm {
         /// Makes the new label.
         /// </summary>
         /// <param name="thislabel">The thislabel.</param>
-        private void maleNewLabel(string name, ref Label thislabel) {
+        private void makeNewLabel(string name, ref Label thislabel) {
             // Sets up a drive label in place with fixed position and text. The caller decides
             // where it goes and whether it is shown.
             thislabel.Anchor = ((AnchorStyles)(AnchorStyles.Left));
@@ -645,11 +645,11 @@ namespace PlanForm {
             progressBar1.Value = 0; progressBar1.Minimum = 0; progressBar1.Maximum = 100;
             // The credential order is target user, target password, source user, source password.
             // The worker reads them by position.
-            string[] agu = { whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text };
+            string[] credentials = { whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text };
 
             // The trailing "\\" makes FullName end in a separator, so appending each returned
             // entry directly gives the child path.
-            object[] args1 = { Tasks.folders, new System.IO.DirectoryInfo(listView1.SelectedItems[0].SubItems[0].Text + "\\"), agu, null };
+            object[] args1 = { Tasks.folders, new System.IO.DirectoryInfo(listView1.SelectedItems[0].SubItems[0].Text + "\\"), credentials, null };
             // worktask1 is set before the worker starts, so the worker and its completion code see
             // the current task.
             worktask1 = (int)Tasks.folders;
@@ -660,13 +660,13 @@ namespace PlanForm {
             folderlist = (System.Collections.ArrayList)workresults1;
 
             listView1.CheckBoxes = false;
-            ImageList largetmp = listView1.LargeImageList;
-            ImageList smalltmp = listView1.SmallImageList;
+            ImageList largeImages = listView1.LargeImageList;
+            ImageList smallImages = listView1.SmallImageList;
 
             progressBar1.Value = 50; progressBar1.Minimum = 0; progressBar1.Maximum = 100;
             for (int i = 0; i < folderlist.Count; i++) {
-                largetmp.Images.Add(PlanForm.Properties.Resources.folder32);
-                smalltmp.Images.Add(PlanForm.Properties.Resources.folder16);
+                largeImages.Images.Add(PlanForm.Properties.Resources.folder32);
+                smallImages.Images.Add(PlanForm.Properties.Resources.folder16);
                 ListViewItem viewitem = new ListViewItem();
                 string[] strings = { "", "" };
                 viewitem.SubItems.AddRange(strings);
@@ -684,8 +684,8 @@ namespace PlanForm {
                 if (StopIT) break;
             }
 
-            listView1.LargeImageList = largetmp;
-            listView1.SmallImageList = smalltmp;
+            listView1.LargeImageList = largeImages;
+            listView1.SmallImageList = smallImages;
             // If sizing to content made the first column narrower than before, it is sized to its
             // header instead.
             int tempsize = listView1.Columns[0].Width;
@@ -720,8 +720,8 @@ namespace PlanForm {
             ListViewItem viewitem = listView1.SelectedItems[0];
             stop.Visible = true;
             progressBar1.Value = 0; progressBar1.Minimum = 0; progressBar1.Maximum = 100;
-            string[] agu = { whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text };
-            object[] args = { Tasks.dirinfo, new System.IO.DirectoryInfo(viewitem.SubItems[0].Text), agu, null };
+            string[] credentials = { whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text };
+            object[] args = { Tasks.dirinfo, new System.IO.DirectoryInfo(viewitem.SubItems[0].Text), credentials, null };
             worktask1 = (int)Tasks.dirinfo;
             backgroundWorker1.RunWorkerAsync(args);
             while (backgroundWorker1.IsBusy) { Application.DoEvents(); }

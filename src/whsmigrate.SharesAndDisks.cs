@@ -17,24 +17,24 @@ namespace PlanForm
             sysInfo sysinfo = new sysInfo();
             sysinfo.Get(Dns.GetHostName());
             // Host names are compared without case and after trimming the typed name.
-            bool localconnectcertain = (Dns.GetHostName().ToLower() == whsv1.Text.ToLower().Trim());
+            bool isLocal = (Dns.GetHostName().ToLower() == whsv1.Text.ToLower().Trim());
             sysInfo.LogicalDrive[] logicalDrives = sysinfo.LogicalDrives;
             sysInfo.LogicalVolume[] logicalvolumes = sysinfo.LogicalVolumes;
             DEShares = new ArrayList();
             // The plain & evaluates both sides. The fixed share paths are searched only when this
             // machine is the named server and runs Windows Server 2003; otherwise every volume is
             // scanned.
-            if (localconnectcertain & sysinfo.OSName.Replace(" ", "").ToLower().Contains("microsoftwindowsserver2003"))
+            if (isLocal & sysinfo.OSName.Replace(" ", "").ToLower().Contains("microsoftwindowsserver2003"))
             {
                 infotext1.Text = "Searching for DE Shares";
                 if (Directory.Exists("D:\\DE\\Shares")) DEShares.AddRange(Directory.GetDirectories("D:\\DE\\Shares\\"));
                 if (Directory.Exists("c:\\fs"))
                 {
-                    foreach (string sin in Directory.GetDirectories("C:\\fs", "*.*", SearchOption.TopDirectoryOnly))
+                    foreach (string diskFolder in Directory.GetDirectories("C:\\fs", "*.*", SearchOption.TopDirectoryOnly))
                     {
-                        if (Directory.Exists(sin + "\\DE\\Shares"))
+                        if (Directory.Exists(diskFolder + "\\DE\\Shares"))
                         {
-                            DEShares.AddRange(Directory.GetDirectories(sin + "\\DE\\Shares\\"));
+                            DEShares.AddRange(Directory.GetDirectories(diskFolder + "\\DE\\Shares\\"));
                         }
                     }
                 }
@@ -489,44 +489,44 @@ namespace PlanForm
             sysInfo.LogicalDrive thisdrive = (sysInfo.LogicalDrive)thisview.Tag;
             double szdbl = thisdrive.size / (1024.0 * 1024.0 * 1024.0);
             double freedbl = thisdrive.freespace / (1024.0 * 1024.0 * 1024.0);
-            DriveSpecs dgf = new DriveSpecs();
-            dgf.diskInventory.DataError += new DataGridViewDataErrorEventHandler(diskInventory_DataError);
+            DriveSpecs specs = new DriveSpecs();
+            specs.diskInventory.DataError += new DataGridViewDataErrorEventHandler(diskInventory_DataError);
             // A drive name is preselected when the letter list holds it.
-            if (dgf.driveletter.FindString(thisdrive.name) >= 0)
+            if (specs.driveletter.FindString(thisdrive.name) >= 0)
             {
-                dgf.driveletter.SelectedIndex = dgf.driveletter.FindString(thisdrive.name);
+                specs.driveletter.SelectedIndex = specs.driveletter.FindString(thisdrive.name);
             }
-            dgf.newname.Text = thisview.Columns[0].Text;
-            dgf.newsize.Text = string.Format("{0:#.##}", szdbl);
-            dgf.newspace.Text = string.Format("{0:#.##}", freedbl);
-            dgf.notestext.Text = thisdrive.notes;
+            specs.newname.Text = thisview.Columns[0].Text;
+            specs.newsize.Text = string.Format("{0:#.##}", szdbl);
+            specs.newspace.Text = string.Format("{0:#.##}", freedbl);
+            specs.notestext.Text = thisdrive.notes;
             // A null inventory is treated as empty, so no XML is read.
             if (thisdrive.drivesInUSe == null) thisdrive.drivesInUSe = "";
             DataTable dt;
             if (thisdrive.drivesInUSe != "")
             {
-                dgf.diskInventory.Rows.Clear();
+                specs.diskInventory.Rows.Clear();
                 System.Text.UTF8Encoding thisencode = new System.Text.UTF8Encoding();
                 // The inventory is kept as XML text; it is turned back into bytes with UTF-8 to
                 // load the table.
                 MemoryStream thisstream = new System.IO.MemoryStream(thisencode.GetBytes(thisdrive.drivesInUSe));
-                dgf.useddrives.ReadXml(thisstream);
-                dt = dgf.useddrives;
-                foreach (DataRow dr in dgf.useddrives.Rows)
+                specs.useddrives.ReadXml(thisstream);
+                dt = specs.useddrives;
+                foreach (DataRow dr in specs.useddrives.Rows)
                 {
-                    dgf.diskInventory.Rows.Add(dr.ItemArray);
+                    specs.diskInventory.Rows.Add(dr.ItemArray);
                 }
             }
             switch (thisdrive.drivetype)
             {
                 case sysInfo.DriveTypes.Local_Disk:
                     {
-                        dgf.driveType.Text = "Local Disk";
+                        specs.driveType.Text = "Local Disk";
                     }
                     break;
                 case sysInfo.DriveTypes.Network_Drive:
                     {
-                        dgf.driveType.Text = "Network Drive";
+                        specs.driveType.Text = "Network Drive";
                     }
                     break;
                 default:
@@ -537,14 +537,14 @@ namespace PlanForm
                     } break;
             }
 
-            DialogResult dr1 = dgf.ShowDialog();
+            DialogResult dr1 = specs.ShowDialog();
             if (dr1 == DialogResult.OK)
             {
-                thisdrive.name = dgf.driveletter.SelectedItem.ToString();
-                thisdrive.volumename = dgf.newname.Text;
+                thisdrive.name = specs.driveletter.SelectedItem.ToString();
+                thisdrive.volumename = specs.newname.Text;
 
                 // Any type text other than the two known ones maps to Local Disk.
-                switch (dgf.driveType.Text)
+                switch (specs.driveType.Text)
                 {
                     case "Local Disk":
                         {
@@ -559,12 +559,12 @@ namespace PlanForm
                             thisdrive.drivetype = sysInfo.DriveTypes.Local_Disk;
                         } break;
                 }
-                thisdrive.notes = dgf.notestext.Text;
+                thisdrive.notes = specs.notestext.Text;
                 // The view Tag, label, inventory and saved plan are updated only when both size
                 // and free space parse.
-                if (double.TryParse(dgf.newsize.Text, out szdbl))
+                if (double.TryParse(specs.newsize.Text, out szdbl))
                 {
-                    if (double.TryParse(dgf.newspace.Text, out freedbl))
+                    if (double.TryParse(specs.newspace.Text, out freedbl))
                     {
                         // Sizes are typed in gibibytes and stored as bytes.
                         thisdrive.size = double.Parse((1024.0 * 1024.0 * 1024.0 * szdbl).ToString());
@@ -574,19 +574,19 @@ namespace PlanForm
                         szdbl) +
                         ": Free(" + string.Format("{0:#.##}", freedbl)
                         + ")";
-                        thisview.Columns[0].Text = dgf.newname.Text;
+                        thisview.Columns[0].Text = specs.newname.Text;
                         int increase = thisview.Columns[0].Width;
                         thisview.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
                         if (increase > thisview.Columns[0].Width)
                             thisview.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
                         thisview.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 
-                        dt = dgf.useddrives;
+                        dt = specs.useddrives;
                         dt.Clear();
-                        foreach (DataGridViewRow dgvr in dgf.diskInventory.Rows)
+                        foreach (DataGridViewRow dgvr in specs.diskInventory.Rows)
                         {
                             // The grid's last row is the blank new-row entry and is skipped.
-                            if (dgvr.Index != dgf.diskInventory.Rows.Count - 1)
+                            if (dgvr.Index != specs.diskInventory.Rows.Count - 1)
                             {
                                 DataRow dtr = dt.NewRow();
                                 foreach (DataGridViewCell dc in dgvr.Cells)

@@ -104,37 +104,37 @@ namespace PlanForm {
         /// it stops and returns the partial sum.
         /// </summary>
         public double DirSize(DirectoryInfo d, BackgroundWorker worker) {
-            double s = 0;
+            double size = 0;
             int div = 0;
             worker.ReportProgress(0, "Working... " + d.FullName);
             if (d.Exists) {
 
-                FileInfo[] b = new FileInfo[0];
-                try { b = d.GetFiles(); } catch (Exception e) { worker.ReportProgress(-2, e.Message); };
+                FileInfo[] files = new FileInfo[0];
+                try { files = d.GetFiles(); } catch (Exception e) { worker.ReportProgress(-2, e.Message); };
 
-                DirectoryInfo[] f = null;
+                DirectoryInfo[] folders = null;
                 try {
                     // If listing the subfolders fails, only the total of d's own files is
                     // returned.
-                    f = GetByLevel(d);
-                    div = f.Length;
+                    folders = GetByLevel(d);
+                    div = folders.Length;
                 } catch (Exception e) {
                     worker.ReportProgress(-2, e.Message); 
-                    return s;
+                    return size;
                 }
 
-                for (int k = 0; k < b.Length; k++) {
-                    FileInfo fi = b[k];
+                for (int k = 0; k < files.Length; k++) {
+                    FileInfo fi = files[k];
                     // Files whose full path contains thumbs.db or desktop.ini, in any letter case,
                     // are left out of the total. `&` evaluates both tests, with the same result as
                     // &&.
                     if (!fi.FullName.ToLower().Contains("thumbs.db") & !fi.FullName.ToLower().Contains("desktop.ini")) {
                         try {
                             if (fi.Exists)
-                                s += fi.Length;
+                                size += fi.Length;
                             if (worker.CancellationPending) {
                                 worker.ReportProgress(-1, "Task cancelled by user.");
-                                return s;
+                                return size;
                             }
                         } catch (Exception e) {
                             errorlog.errorMsgw("Cannot access: " + fi.FullName, LogMode.Message, worker);
@@ -145,38 +145,38 @@ namespace PlanForm {
                 // Clears the last file name from the status line before the folder pass.
                 worker.ReportProgress(0, "");
 
-                for (int j = 0; j < f.Length; j++) {
+                for (int j = 0; j < folders.Length; j++) {
 
-                    DirectoryInfo dirs = null;
+                    DirectoryInfo folder = null;
                     try {
-                        dirs = f[j];
+                        folder = folders[j];
                     } catch {
-                        errorlog.errorMsgw("E02 - Can't access directory: " + dirs.FullName, LogMode.LogEntry, worker);
+                        errorlog.errorMsgw("E02 - Can't access directory: " + folder.FullName, LogMode.LogEntry, worker);
                     }
-                    if (dirs != null) {
+                    if (folder != null) {
 
-                        b = null;
+                        files = null;
                         try {
-                            b = dirs.GetFiles();
+                            files = folder.GetFiles();
                         } catch (Exception e) {
-                            errorlog.errorMsgw("Cannot access: " + dirs.FullName, LogMode.LogEntry, worker);
+                            errorlog.errorMsgw("Cannot access: " + folder.FullName, LogMode.LogEntry, worker);
                             errorlog.errorMsg(e.Message, LogMode.LogEntry);
                         }
 
-                        if (b != null) {
-                            for (int k = 0; k < b.Length; k++) {
-                                FileInfo fi = b[k];
+                        if (files != null) {
+                            for (int k = 0; k < files.Length; k++) {
+                                FileInfo fi = files[k];
                                 if (!fi.FullName.ToLower().Contains("thumbs.db") & !fi.FullName.ToLower().Contains("desktop.ini")) {
                                     try {
                                         if (fi.Exists)
-                                            s += fi.Length;
+                                            size += fi.Length;
                                     } catch (Exception e) {
                                         errorlog.errorMsgw("Cannot access: " + fi.FullName, LogMode.Message, worker);
                                         errorlog.errorMsg(e.Message, LogMode.LogEntry);
                                     }
                                     if (worker.CancellationPending) {
                                         worker.ReportProgress(-1, "Task cancelled by user.");
-                                        return s;
+                                        return size;
                                     }
                                 }
                             }
@@ -184,16 +184,16 @@ namespace PlanForm {
                         // Progress is per folder, not per file: folder 3 of 12 reports 100 * 3 /
                         // 12 = 25. div is f.Length, and the loop does not run when it is zero, so
                         // there is no division by zero.
-                        worker.ReportProgress(100 * (1 + j) / div, "Folder: " + dirs.FullName);
+                        worker.ReportProgress(100 * (1 + j) / div, "Folder: " + folder.FullName);
 
                         if (worker.CancellationPending) {
                             worker.ReportProgress(-1, "Task cancelled by user.");
-                            return s;
+                            return size;
                         }
                     }
                 }
             }
-            return s;
+            return size;
         }
 
         /// <summary>
@@ -206,13 +206,13 @@ namespace PlanForm {
             DirectoryInfo[] items = null;
 
             ArrayList result = new ArrayList();
-            ArrayList result2 = new ArrayList();
+            ArrayList firstLevel = new ArrayList();
             try {
                 result.AddRange(d.GetDirectories("*.*", SearchOption.TopDirectoryOnly));
-                result2.AddRange(d.GetDirectories("*.*", SearchOption.TopDirectoryOnly));
+                firstLevel.AddRange(d.GetDirectories("*.*", SearchOption.TopDirectoryOnly));
                 // result grows inside this loop, so the loop walks a second copy of the
                 // first-level list; adding to the list being enumerated would throw.
-                foreach (DirectoryInfo s in result2) {
+                foreach (DirectoryInfo s in firstLevel) {
                     try {
                         result.AddRange(GetByLevel(s));
                     } catch {
@@ -341,10 +341,10 @@ namespace PlanForm {
             String password = "";
 
             if (host != "" & host != null) {
-                String scope = "select * from win32_share";
+                String query = "select * from win32_share";
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(
                     string.Format(@"\\{0}\root\cimv2", host),
-                    scope);
+                    query);
 
                 // Credentials are set only for a remote host, because WMI rejects explicit
                 // credentials on a local connection. Only the exact machine name, ignoring case,
@@ -384,13 +384,13 @@ namespace PlanForm {
                         RemoteSysInformation.SysInfo si = new RemoteSysInformation.SysInfo();
                         if (RemoteSysInformation.SysInfo.Status.Success == si.GetSubset(host, searcher.Scope.Options.Username, password)) {
                             int pcount = 0;
-                            int counter = si.LogicalDrives.Length;
+                            int total = si.LogicalDrives.Length;
                             // In this path the list holds LogicalDrive objects rather than UNC
                             // strings.
                             foreach (RemoteSysInformation.SysInfo.LogicalDrive s in si.LogicalDrives) {
                                 foundshares.Add(s);
                                 pcount++;
-                                worker.ReportProgress(100 * pcount / counter);
+                                worker.ReportProgress(100 * pcount / total);
                             }
                         }
                     } catch (Exception e) {
@@ -541,8 +541,8 @@ namespace PlanForm {
                             // credentials[3] and an empty domain. The using block disposes the
                             // impersonator once sizing returns or throws.
                             using (global::SecureAccess.Impersonator imp = new global::SecureAccess.Impersonator(credentials[2], "", credentials[3])) {
-                                DirectoryInfo dStream = (DirectoryInfo)((Object[])e.Argument)[1];
-                                e.Result = DirSize(dStream, worker);
+                                DirectoryInfo folderToSize = (DirectoryInfo)((Object[])e.Argument)[1];
+                                e.Result = DirSize(folderToSize, worker);
                             }
                             break;
                         /* GetHostShares whs2008 */
@@ -557,8 +557,8 @@ namespace PlanForm {
                             break;
                         /* Folder Info */
                         case (int)Tasks.folders:
-                            DirectoryInfo d2Stream = (DirectoryInfo)((Object[])e.Argument)[1];
-                            e.Result = GetFolders(d2Stream, worker);
+                            DirectoryInfo folderToList = (DirectoryInfo)((Object[])e.Argument)[1];
+                            e.Result = GetFolders(folderToList, worker);
                             break;
                         /* Migration */
                         /* apply included action (MIGRATE INIT = 1, WHS2008 = 2, WHS2011 = 3, CUSTOM = 4) */
@@ -709,8 +709,8 @@ namespace PlanForm {
                     switch (task) {
                         /* DirSize */
                         case (int)Tasks.dirinfo:
-                            DirectoryInfo dStream = (DirectoryInfo)((Object[])e.Argument)[1];
-                            e.Result = DirSize(dStream, worker);
+                            DirectoryInfo folderToSize = (DirectoryInfo)((Object[])e.Argument)[1];
+                            e.Result = DirSize(folderToSize, worker);
                             break;
                         /* GetHostShares whs2008 */
                         case (int)Tasks.shareswhsv1:
@@ -724,8 +724,8 @@ namespace PlanForm {
                             break;
                         /* Folder Info */
                         case (int)Tasks.folders:
-                            DirectoryInfo d2Stream = (DirectoryInfo)((Object[])e.Argument)[1];
-                            e.Result = GetFolders(d2Stream, worker);
+                            DirectoryInfo folderToList = (DirectoryInfo)((Object[])e.Argument)[1];
+                            e.Result = GetFolders(folderToList, worker);
                             break;
                         /* Migration */
                         /* apply included action (MIGRATE INIT = 1, WHS2008 = 2, WHS2011 = 3, CUSTOM = 4) */

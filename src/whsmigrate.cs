@@ -68,7 +68,7 @@ namespace PlanForm
 
             void adjustLists(Size listSize, Point startPos, int hSpace, int vSpace, int labelDeltaX, int labelDeltaY)
             {
-                SortedDictionary<string, string> tmp = new SortedDictionary<string, string>();
+                SortedDictionary<string, string> listNames = new SortedDictionary<string, string>();
                 foreach (Control c in this.Controls)
                     if (c.GetType() == typeof(ListView)
                         && c.Name.ToLower() != "listview1" // only do these if it is not listview1
@@ -86,25 +86,25 @@ namespace PlanForm
                                 // control name, because SortedDictionary.Add throws on a duplicate
                                 // key. Lists are then laid out in drive-name order, not control
                                 // order.
-                                if (!tmp.ContainsKey(ld.name))
-                                    tmp.Add(ld.name, c.Name);
+                                if (!listNames.ContainsKey(ld.name))
+                                    listNames.Add(ld.name, c.Name);
                                 else
-                                    tmp.Add(ld.name + c.Name, c.Name);
+                                    listNames.Add(ld.name + c.Name, c.Name);
                             }
                             else
-                                tmp.Add(c.Name, c.Name);
+                                listNames.Add(c.Name, c.Name);
                         }
                         else
-                            tmp.Add(c.Name, c.Name);
+                            listNames.Add(c.Name, c.Name);
                     }
 
                 int listNum = 0;
                 // Only the Y of newPos is used, so rows start level with the top of listView1.
                 Point newPos = new Point(this.startPos.X, listView1.Location.Y);
 
-                foreach (string key in tmp.Keys)
+                foreach (string key in listNames.Keys)
                 {
-                    string lname = tmp[key].ToString();
+                    string lname = listNames[key].ToString();
                     Control c = this.Controls[lname];
                     // Lays the lists out three to a row. For example, listNum 4 gives row y = 1
                     // and column x = 1.
@@ -242,12 +242,12 @@ namespace PlanForm
 					// columns are kept.
 					if (lv.Columns.Count == 0)
 					{
-						ColumnHeader[] tmp = new ColumnHeader[2];
-						tmp[0] = new ColumnHeader("");
-						tmp[1] = new ColumnHeader("");
-						tmp[0].Text = "Server Folder";
-						tmp[1].Text = "Size (GB)";
-						lv.Columns.AddRange(tmp);
+						ColumnHeader[] columns = new ColumnHeader[2];
+						columns[0] = new ColumnHeader("");
+						columns[1] = new ColumnHeader("");
+						columns[0].Text = "Server Folder";
+						columns[1].Text = "Size (GB)";
+						lv.Columns.AddRange(columns);
 					}
 					if (lv.LargeImageList == null)
 					{
@@ -272,24 +272,24 @@ namespace PlanForm
 					lv.View = View.Details;
 					lv.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
 					RemoteSysInformation.SysInfo.LogicalDrive ld = new RemoteSysInformation.SysInfo.LogicalDrive();
-					Label tmp = new Label();
-					tmp.Name = (string)lv.Tag;
-					if (this.Controls.ContainsKey(tmp.Name))
-						tmp = (Label)this.Controls[tmp.Name];
-					tmp.Tag = lv;
-					ld.label = tmp;
+					Label label = new Label();
+					label.Name = (string)lv.Tag;
+					if (this.Controls.ContainsKey(label.Name))
+						label = (Label)this.Controls[label.Name];
+					label.Tag = lv;
+					ld.label = label;
 					lv.Tag = ld;
 					// Removing before adding keeps exactly one handler even if the same Label is
 					// reached more than once.
-					tmp.MouseHover -= new EventHandler(thislabel_MouseHover);
-					tmp.MouseHover += new EventHandler(thislabel_MouseHover);
+					label.MouseHover -= new EventHandler(thislabel_MouseHover);
+					label.MouseHover += new EventHandler(thislabel_MouseHover);
 				}
 
 				if (c.Name.Contains("label") & c.GetType() == typeof(Label))
 				{
-					Label tmp = (Label)c;
-					tmp.MouseDoubleClick -= new MouseEventHandler(thislabel_MouseDoubleClick);
-					tmp.MouseDoubleClick += new MouseEventHandler(thislabel_MouseDoubleClick);
+					Label label = (Label)c;
+					label.MouseDoubleClick -= new MouseEventHandler(thislabel_MouseDoubleClick);
+					label.MouseDoubleClick += new MouseEventHandler(thislabel_MouseDoubleClick);
 				}
 			}
 
@@ -471,11 +471,11 @@ namespace PlanForm
                 config.tooltips = ttOn.Checked;
                 config.Save();
                 errorlog.errorMsg("Migration tool exit.", LogMode.LogEntry);
-                string polstring;
+                string xmlplan;
                 // The current plan is written into the settings on every close, so the next start
                 // reopens the same assignments.
-                saveMigrationPlan(out polstring);
-                config.xmlplan = polstring;
+                saveMigrationPlan(out xmlplan);
+                config.xmlplan = xmlplan;
                 config.Save();
                 // Dispose errors are ignored so closing the form cannot be blocked by them.
                 try { backgroundWorker1.Dispose(); } catch { }
@@ -510,8 +510,8 @@ namespace PlanForm
 
             // For example, a 640 wide form with a 160 wide listView1 and no vertical scroll bar
             // gives (640 - 160 - 10) / 3 - 12 = 144 pixels per list with three lists.
-            Size tmp = new Size(((this.Width - listView1.Width - (this.VerticalScroll.Visible ? 20 : 10)) / numlist) - (3 * hSpace), listSize.Height);
-            adjustLists(tmp, startPos, hSpace, vSpace, labelDeltaX, labelDeltaY);
+            Size newSize = new Size(((this.Width - listView1.Width - (this.VerticalScroll.Visible ? 20 : 10)) / numlist) - (3 * hSpace), listSize.Height);
+            adjustLists(newSize, startPos, hSpace, vSpace, labelDeltaX, labelDeltaY);
             this.ScrollControlIntoView(this.menuStrip1);
             this.SizeChanged += new System.EventHandler(this.whsmigrate_SizeChanged);
         }
@@ -594,10 +594,10 @@ namespace PlanForm
                     object[] args = new object[3];
                     // The worker expects the credentials in this order: target user, target
                     // password, source user, source password.
-                    string[] credent = {whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text};
+                    string[] credentials = {whs2011userID.Text, adminpw.Text, whsuserID.Text, whsPW.Text};
                     args[0] = Tasks.shareswhs2011;
                     args[1] = ((ComboBox)sender).Text;
-                    args[2] = credent;
+                    args[2] = credentials;
                     worktask2 = (int)Tasks.shareswhs2011;
                     backgroundWorker2.RunWorkerAsync(args);
                     // Blocks this handler until the worker finishes while still pumping messages,
@@ -658,11 +658,11 @@ namespace PlanForm
                         stop2.Visible = false;
                         StopIT2 = false;
                         whsmigrate_SizeChanged(sender, e);
-                        string polstring;
+                        string xmlplan;
                         // Stores the plan right after the disks are loaded, so the new disk layout
                         // survives a restart.
-                        saveMigrationPlan(out polstring);
-                        config.xmlplan = polstring;
+                        saveMigrationPlan(out xmlplan);
+                        config.xmlplan = xmlplan;
                         config.Save();
                     }
 
